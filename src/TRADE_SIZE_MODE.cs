@@ -1,0 +1,14 @@
+namespace Trading_Simulator
+{
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// The two risk modes match the risk-based sizing in NoSlException and RiskException.
+    /// </summary>
+    public enum TRADE_SIZE_MODE
+    {
+        FIXED_LOTS,
+        PERCENT_RISK,
+        MONEY_RISK
+    }
+}

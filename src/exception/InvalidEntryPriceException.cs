@@ -1,0 +1,15 @@
+namespace Trading_Simulator.exception
+{
+    using System;
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// Carries a fixed message; no constructor accepts further details.
+    /// </summary>
+    public class InvalidEntryPriceException : Exception
+    {
+        public InvalidEntryPriceException() : base("Invalid entry price.")
+        {
+        }
+    }
+}

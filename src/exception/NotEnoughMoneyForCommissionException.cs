@@ -1,0 +1,15 @@
+namespace Trading_Simulator.exception
+{
+    using System;
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// Carries a fixed message; the commission must be covered by equity.
+    /// </summary>
+    public class NotEnoughMoneyForCommissionException : Exception
+    {
+        public NotEnoughMoneyForCommissionException() : base("Not enough equity to cover the commission cost.")
+        {
+        }
+    }
+}
