@@ -15,6 +15,7 @@ using Trading_Simulator.io;
 using Trading_Simulator.model;
 using Trading_Simulator.pipe;
 using Trading_Simulator.userActions;
+using Chart = Trading_Simulator.model.Chart;
 
 namespace Trading_Simulator
 {
@@ -2094,7 +2095,7 @@ namespace Trading_Simulator
             sb.AppendLine("Data provider: " + prov.ToString());
             if (settings.isImportedFromMT4) {
                 sb.AppendLine("Base timeframe: " + Utils.ToStandardMt4TimeframeString(settings.hstDataTimeframeInMinutes));
-                sb.AppendLine("Generation method: " + (settings.tickGenerationMode == TICK_GENERATION_METHOD.ALL_TICKS ? "All ticks (preserve volume)" : "Only OHLC (max. 4 ticks per bar)"));
+                sb.AppendLine("Generation method: " + (settings.tickGenerationMode == TICK_GENERATION_MODE.ALL_TICKS ? "All ticks (preserve volume)" : "Only OHLC (max. 4 ticks per bar)"));
             }            
             sb.AppendLine();
             sb.AppendLine("Symbol: " + settings.symbol);

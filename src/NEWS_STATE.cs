@@ -9,6 +9,7 @@ namespace Trading_Simulator
     {
         NEWS_AVAILABLE,
         NEWS_NOT_DOWNLOADED,
-        USING_MT4_DATA
+        USING_MT4_DATA,
+        NEWS_NOT_AVAILABLE
     }
 }

@@ -5,8 +5,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Windows.Forms;
 using Trading_Simulator.model;
-using Trading_Simulator.util;
-using Trading_Simulator.view;
 
 namespace Trading_Simulator
 {

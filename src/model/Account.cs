@@ -114,7 +114,7 @@ namespace Trading_Simulator.model
             sellAvgPrice = 0;
             foreach (Order ord in sim.marketOrders)
             {
-                if (ord.type == ORDER_TYPE.OP_BUY)                                                   
+                if (ord.type == OrderType.BUY)                                                   
                 {
                     buyLots += ord.lots;
                     buyAvgPrice += (double)ord.openPrice * ord.lots;

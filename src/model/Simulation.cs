@@ -342,7 +342,7 @@ namespace Trading_Simulator.model {
 		}
 
 		// throws exceptions
-		public void CheckMarket(OrderType type, int sl, int tp, int lots, Order ord = null) {
+		public void CheckMarket(OrderType type, int sl, int tp, int lots = 0, Order ord = null) {
 			if ((lots > 0) && !CheckMarginForNewTrade(type, lots)) {
 				throw new NotEnoughMarginException();
 			}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Trading_Simulator.hstData;
 
 namespace Trading_Simulator.model
 {

@@ -1,12 +1,13 @@
 using System;
 using System.IO.Pipes;
 using System.Windows.Forms;
+using Trading_Simulator.model;
 
 namespace Trading_Simulator.pipe
 {
     /// <summary>
-    /// Server end of a single-instance, message-mode named pipe. Failures are logged and reported
-    /// through the delegates instead of being thrown.
+    /// Server end of a single-instance named pipe, message-mode where the platform has it. Failures
+    /// are logged and reported through the delegates instead of being thrown.
     /// </summary>
     public class MT4Server : IDisposable
     {
@@ -22,8 +23,18 @@ namespace Trading_Simulator.pipe
             startingWindow = win;
             // Only one server instance is allowed, so a second simulator using the same pipe name
             // cannot open it. The Asynchronous option is required for BeginWaitForConnection.
-            pipeServer = new NamedPipeServerStream(Simulation.Instance.globalSettings.pipeName, 
-                PipeDirection.InOut, 1, PipeTransmissionMode.Message, PipeOptions.Asynchronous);
+            // Mono on Linux has no Message mode (the pipe is a Unix socket without message
+            // boundaries), so Byte mode is used there; replies are read by exact lengths anyway.
+            try
+            {
+                pipeServer = new NamedPipeServerStream(Simulation.Instance.globalSettings.pipeName, 
+                    PipeDirection.InOut, 1, PipeTransmissionMode.Message, PipeOptions.Asynchronous);
+            }
+            catch (PlatformNotSupportedException)
+            {
+                pipeServer = new NamedPipeServerStream(Simulation.Instance.globalSettings.pipeName,
+                    PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            }
         }
         
         /// <summary>
@@ -113,16 +124,21 @@ namespace Trading_Simulator.pipe
         }
         
         /// <summary>
-        /// Returns the number of bytes read, or 0 when not connected or after a failure.
+        /// Reads exactly count bytes, fewer only when the pipe closes. Returns the number of bytes
+        /// read, or 0 when not connected or after a failure.
         /// </summary>
-        public int Receive(byte[] msg)
+        public int Receive(byte[] msg, int count)
         {
             try
             {
-                if (IsConnected())
+                int total = 0;
+                int read = 1;
+                while (total < count && read > 0 && IsConnected())
                 {
-                    return pipeServer.Read(msg, 0, msg.Length);
+                    read = pipeServer.Read(msg, total, count - total);
+                    total += read;
                 }
+                return total;
             }
             catch (Exception e)
             {

@@ -20,13 +20,13 @@ namespace Trading_Simulator.pipe
         
         protected int ReadInt()
         {
-            server.Receive(bytes);
+            server.Receive(bytes, 4);
             return BitConverter.ToInt32(bytes, 0);
         }
         
         protected double ReadDouble()
         {
-            server.Receive(bytes);
+            server.Receive(bytes, 8);
             return BitConverter.ToDouble(bytes, 0);
         }
         
@@ -37,7 +37,7 @@ namespace Trading_Simulator.pipe
         protected string ReadString()
         {
             int size = ReadInt();
-            server.Receive(bytes);
+            server.Receive(bytes, size);
             return Encoding.Unicode.GetString(bytes, 0, size-2);
         }
     }
