@@ -61,7 +61,7 @@ namespace Trading_Simulator
 			if (success) {
 				textLbl.Text = "Please select " + chartName + " in Metatrader's list of offline charts and press Open.";
 			} else if (isLastAttempt && chartName != null) {
-				textLbl.Text = "Could not open the chart automatically. \nPlease open it in Metatrader: Main menu -> File -> Open Offline -> " + chartName;
+				textLbl.Text = "Could not open the chart automatically. Please open it in Metatrader: \nMain menu -> File -> Open Offline -> " + chartName;
 			} else {
 				Close();
 			}

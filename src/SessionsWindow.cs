@@ -15,14 +15,13 @@ namespace Trading_Simulator
         private MainWindow mainWindow;
         /// <summary>
         /// Index n must match the same row in sessionColors, sessionNames and both hour tables.
-        /// FindSystemTimeZoneById throws if an ID is missing on the machine, which makes
-        /// construction fail.
+        /// Where the Windows id is missing (Mono on Linux) the IANA id is used.
         /// </summary>
         private TimeZoneInfo[] timeZoneInfos = new TimeZoneInfo[]{
-            TimeZoneInfo.FindSystemTimeZoneById("AUS Eastern Standard Time"),
-            TimeZoneInfo.FindSystemTimeZoneById("Tokyo Standard Time"),
-            TimeZoneInfo.FindSystemTimeZoneById("GMT Standard Time"),
-            TimeZoneInfo.FindSystemTimeZoneById("Eastern Standard Time")
+            Utils.FindTimeZone("AUS Eastern Standard Time", "Australia/Sydney"),
+            Utils.FindTimeZone("Tokyo Standard Time", "Asia/Tokyo"),
+            Utils.FindTimeZone("GMT Standard Time", "Europe/London"),
+            Utils.FindTimeZone("Eastern Standard Time", "America/New_York")
         };
         private Color[] sessionColors = new Color[] { Color.Aqua, Color.BurlyWood, Color.PaleGreen, Color.OrangeRed };
         private string[] sessionNames = new string[] { "Sydney", "Tokyo", "London", "New York" };
