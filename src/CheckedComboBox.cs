@@ -69,8 +69,9 @@ namespace Trading_Simulator
             {
                 listBox.Items.Add(item, checkedSet.Contains(item));
             }
+            listBox.Font = Font;
             ToolStripItem host = popup.Items[0];
-            host.Size = new Size(Width, Math.Min(Items.Count, 12) * listBox.ItemHeight + 4);
+            host.Size = new Size(Width, Math.Min(Items.Count, 12) * (listBox.GetItemHeight(0) + 2) + 4);
             popup.Show(this, 0, Height);
         }
 

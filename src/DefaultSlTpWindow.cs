@@ -79,7 +79,6 @@ namespace Trading_Simulator
 			this.slTpBox.Name = "slTpBox";
 			this.slTpBox.Size = new Size(70, 20);
 			this.slTpBox.TabIndex = 0;
-			this.slTpBox.TextAlign = HorizontalAlignment.Right;
 			this.slTpBox.Value = 1;
 			// pendingBox
 			this.pendingBox.Location = new Point(188, 42);
@@ -88,7 +87,6 @@ namespace Trading_Simulator
 			this.pendingBox.Name = "pendingBox";
 			this.pendingBox.Size = new Size(70, 20);
 			this.pendingBox.TabIndex = 1;
-			this.pendingBox.TextAlign = HorizontalAlignment.Right;
 			this.pendingBox.Value = 1;
 			// saveBtn
 			this.saveBtn.Anchor = AnchorStyles.Bottom;

@@ -65,7 +65,6 @@ namespace Trading_Simulator
 			this.yearsBox.Name = "yearsBox";
 			this.yearsBox.Size = new Size(60, 20);
 			this.yearsBox.TabIndex = 0;
-			this.yearsBox.TextAlign = HorizontalAlignment.Right;
 			this.yearsBox.Value = 2;
 			// downloadBtn
 			this.downloadBtn.ForeColor = Color.DarkGreen;

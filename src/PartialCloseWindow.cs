@@ -69,7 +69,6 @@ namespace Trading_Simulator
 			this.lotsBox.Name = "lotsBox";
 			this.lotsBox.Size = new Size(80, 20);
 			this.lotsBox.TabIndex = 0;
-			this.lotsBox.TextAlign = HorizontalAlignment.Right;
 			// closeBtn
 			this.closeBtn.Anchor = AnchorStyles.Bottom;
 			this.closeBtn.ForeColor = Color.Crimson;

@@ -18,7 +18,8 @@ namespace Trading_Simulator.io {
     }
   
     /// <summary>
-    /// Asks SCRIPT_URL for a signed link per file, then downloads from that link.
+    /// Asks SCRIPT_URL, or the download address of the settings, for a signed link per file, then
+    /// downloads from that link.
     /// </summary>
     class CloudDownloader2 {
         private WebClient webClient = new WebClient();
@@ -210,7 +211,7 @@ namespace Trading_Simulator.io {
         /// </summary>
         private string GetDownloadUrl(string file, BackgroundWorker worker) {
             GlobalSettings gs = Simulation.Instance.globalSettings;
-            StringBuilder sb = new StringBuilder(SCRIPT_URL);
+            StringBuilder sb = new StringBuilder(gs.downloadUrl ?? SCRIPT_URL);
             sb.Append("?m=");
             sb.Append(HttpUtility.UrlEncode(gs.isDemo ? "demo" : gs.userEmail));
             sb.Append("&h=");

@@ -41,6 +41,10 @@ namespace Trading_Simulator.model
         
         private static string settingsFileName = "simulator_settings.txt";
         public string dataFolder = null;
+        /// <summary>
+        /// The cloud script that signs download links; null means CloudDownloader2's own address.
+        /// </summary>
+        public string downloadUrl = null;
         public string userEmail = "";
         public string userCode = "";
         public bool saveCredentials = true;
@@ -51,6 +55,7 @@ namespace Trading_Simulator.model
         private const string SAVE_CREDENTIALS_MARK = "SC";
         private const string HIDE_CODE_MARK = "HC";
         private const string LICENSE_ACCEPTED_MARK = "LC";
+        private const string DOWNLOAD_URL_MARK = "DU";
         public bool hideCode = false;
         
         /// <summary>
@@ -142,6 +147,10 @@ namespace Trading_Simulator.model
                     lines.Add(SAVE_CREDENTIALS_MARK + "|" + (saveCredentials ? "1" : "0"));
                     lines.Add(HIDE_CODE_MARK + "|" + (hideCode ? "1" : "0"));
                     lines.Add(LICENSE_ACCEPTED_MARK + "|" + (licenseAccepted ? "1" : "0"));
+                    if (downloadUrl != null)
+                    {
+                        lines.Add(DOWNLOAD_URL_MARK + "|" + downloadUrl);
+                    }
                     // Credentials are written only when saving is enabled, so the next load keeps
                     // the default empty values.
                     if (saveCredentials && userEmail != null && userCode != null)
@@ -221,6 +230,9 @@ namespace Trading_Simulator.model
                                         break;
                                     case LICENSE_ACCEPTED_MARK:
                                         licenseAccepted = (split[1].Trim() == "1");
+                                        break;
+                                    case DOWNLOAD_URL_MARK:
+                                        downloadUrl = split[1].Trim();
                                         break;
                                 }
                             }

@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Trading_Simulator.io;
+using Trading_Simulator.model;
+using Xunit;
+
+namespace Trading_Simulator.Tests
+{
+    /// <summary>
+    /// Downloads through the program's CloudDownloader2 from the cloud stand-in on this machine.
+    /// </summary>
+    public class DataCenterTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), "cloudtest" + Guid.NewGuid().ToString("N"));
+        readonly string cloudFolder;
+        readonly string tickFile;
+        readonly CloudServer.CloudServer cloud;
+        readonly int today = Utils.ToUnixTime(DateTime.UtcNow) / Utils.DAY_SECONDS;
+
+        public DataCenterTests()
+        {
+            cloudFolder = Path.Combine(folder, "cloud");
+            Directory.CreateDirectory(cloudFolder);
+            tickFile = Path.Combine(folder, "EURUSD_Dukascopy.ctf");
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            cloud = new CloudServer.CloudServer(cloudFolder, port);
+            cloud.Start();
+            Simulation sim = Simulation.Instance;
+            sim.globalSettings.downloadUrl = "http://127.0.0.1:" + port + "/get-signed-url.php";
+            sim.globalSettings.dataFolder = folder;
+            sim.Preset(new SimulationSettings { tickDataFile = tickFile });
+            Utils.PrepareTimeZoneShifts();
+        }
+
+        public void Dispose()
+        {
+            cloud.Stop();
+            Simulation.Instance.globalSettings.downloadUrl = null;
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>
+        /// Two ticks on each of the days, written as the cloud's CSV and turned into its tick file.
+        /// </summary>
+        void CloudHasDays(int fromDay, int toDay)
+        {
+            List<string> rows = new List<string>();
+            for (int day = fromDay; day <= toDay; day++)
+            {
+                rows.Add(Utils.FromUnixTime(day * 86400L + 3600).ToString("yyyy-MM-dd HH:mm:ss") + ",1.10" + (day % 100).ToString("000") + ",1.10" + (day % 100 + 5).ToString("000"));
+                rows.Add(Utils.FromUnixTime(day * 86400L + 3601).ToString("yyyy-MM-dd HH:mm:ss") + ",1.09900,1.10100");
+            }
+            File.WriteAllLines(Path.Combine(cloudFolder, "EURUSD_Dukascopy.ctf.csv"), rows);
+            cloud.MakeFilesFromCsv();
+        }
+
+        static BackgroundWorker Worker()
+        {
+            return new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+        }
+
+        DownloadParams Params(int fromDay, bool update)
+        {
+            return new DownloadParams { symbol = "EURUSD", digits = 5, fromDay = fromDay, provider = TICK_PROVIDER.Dukascopy, tickFilePath = tickFile, update = update };
+        }
+
+        List<Tick> ReadAll()
+        {
+            TickFileReader reader = new TickFileReader(tickFile);
+            reader.Open();
+            List<Tick> ticks = new List<Tick>();
+            for (Tick t = reader.GetNext(); !t.IsNull(); t = reader.GetNext())
+            {
+                ticks.Add(t);
+            }
+            reader.Close();
+            return ticks;
+        }
+
+        [Fact]
+        public void DownloadThenUpdateAddsOnlyTheNewDays()
+        {
+            CloudHasDays(today - 40, today - 10);
+            Assert.Equal(DOWNLOAD_RESULT.OK, new CloudDownloader2().DownloadTickData(Params(today - 30, false), Worker()));
+            List<Tick> downloaded = ReadAll();
+            Assert.Equal(42, downloaded.Count);
+            Assert.Equal((today - 30) * 86400 + 3600, downloaded[0].Time);
+
+            CloudHasDays(today - 40, today - 5);
+            TickFileHeader header = new TickFileReader(tickFile).ReadOnlyHeader();
+            Assert.Equal(DOWNLOAD_RESULT.OK, new CloudDownloader2().DownloadTickData(Params(header.lastDay + 1, true), Worker()));
+            List<Tick> updated = ReadAll();
+            Assert.Equal(downloaded, updated.Take(42));
+            Assert.Equal(Enumerable.Range(today - 30, 26).SelectMany(d => new[] { d * 86400 + 3600, d * 86400 + 3601 }), updated.Select(t => t.Time));
+            Assert.Equal(DOWNLOAD_RESULT.NO_NEW_DATA, new CloudDownloader2().DownloadTickData(Params(today - 4, true), Worker()));
+        }
+
+        [Fact]
+        public void StoppedDownloadsLeaveNoBrokenFile()
+        {
+            CloudHasDays(today - 60, today - 2);
+            BackgroundWorker stopping = Worker();
+            stopping.ProgressChanged += (s, e) => stopping.CancelAsync();
+            Assert.Equal(DOWNLOAD_RESULT.STOPPED, new CloudDownloader2().DownloadTickData(Params(today - 60, false), stopping));
+            Assert.False(File.Exists(tickFile));
+
+            new CloudDownloader2().DownloadTickData(Params(today - 60, false), Worker());
+            CloudHasDays(today - 60, today - 1);
+            List<Tick> before = ReadAll();
+            stopping = Worker();
+            stopping.ProgressChanged += (s, e) => stopping.CancelAsync();
+            Assert.Equal(DOWNLOAD_RESULT.STOPPED, new CloudDownloader2().DownloadTickData(Params(today - 1, true), stopping));
+            Assert.Equal(before, ReadAll());
+        }
+
+        [Fact]
+        public void CalendarDownloadIsReadBack()
+        {
+            File.WriteAllLines(Path.Combine(cloudFolder, "simulator_ff_events.csv"), new[] {
+                "2026-11-02 13:30:00,USD,1,Non-Farm Payrolls, change,210K,180K,150K",
+                "2026-11-02 09:00:00,EUR,3,German Ifo,,95.1,"
+            });
+            cloud.MakeFilesFromCsv();
+            CloudDownloader2 downloader = new CloudDownloader2();
+            downloader.DownloadEvents(Worker());
+
+            List<EconomicEvent> events = CloudDownloader2.LoadEventsFromFile(false);
+            Assert.Equal(2, events.Count);
+            Assert.Equal(new[] { "German Ifo", "Non-Farm Payrolls, change" }, events.Select(e => e.name));
+            Assert.Equal(IMPACT.HIGH, events[1].impact);
+            Assert.Equal("210K", events[1].actual);
+            Assert.Null(events[0].actual);
+            Assert.Equal(Utils.ToUnixTime(new DateTime(2026, 11, 2, 9, 0, 0)), events[0].time);
+        }
+    }
+}
