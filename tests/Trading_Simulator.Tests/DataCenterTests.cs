@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Trading_Simulator.io;
 using Trading_Simulator.model;
 using Xunit;
@@ -16,50 +14,27 @@ namespace Trading_Simulator.Tests
     /// </summary>
     public class DataCenterTests : IDisposable
     {
-        readonly string folder = Path.Combine(Path.GetTempPath(), "cloudtest" + Guid.NewGuid().ToString("N"));
-        readonly string cloudFolder;
+        readonly Cloud cloud = new Cloud();
         readonly string tickFile;
-        readonly CloudServer.CloudServer cloud;
         readonly int today = Utils.ToUnixTime(DateTime.UtcNow) / Utils.DAY_SECONDS;
 
         public DataCenterTests()
         {
-            cloudFolder = Path.Combine(folder, "cloud");
-            Directory.CreateDirectory(cloudFolder);
-            tickFile = Path.Combine(folder, "EURUSD_Dukascopy.ctf");
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            cloud = new CloudServer.CloudServer(cloudFolder, port);
-            cloud.Start();
             Simulation sim = Simulation.Instance;
-            sim.globalSettings.downloadUrl = "http://127.0.0.1:" + port + "/get-signed-url.php";
-            sim.globalSettings.dataFolder = folder;
+            sim.globalSettings.dataFolder = Directory.CreateDirectory(Path.Combine(cloud.Folder, "data")).FullName;
+            tickFile = Path.Combine(sim.globalSettings.dataFolder, "EURUSD_Dukascopy.ctf");
             sim.Preset(new SimulationSettings { tickDataFile = tickFile });
             Utils.PrepareTimeZoneShifts();
         }
 
         public void Dispose()
         {
-            cloud.Stop();
-            Simulation.Instance.globalSettings.downloadUrl = null;
-            Directory.Delete(folder, true);
+            cloud.Dispose();
         }
 
-        /// <summary>
-        /// Two ticks on each of the days, written as the cloud's CSV and turned into its tick file.
-        /// </summary>
         void CloudHasDays(int fromDay, int toDay)
         {
-            List<string> rows = new List<string>();
-            for (int day = fromDay; day <= toDay; day++)
-            {
-                rows.Add(Utils.FromUnixTime(day * 86400L + 3600).ToString("yyyy-MM-dd HH:mm:ss") + ",1.10" + (day % 100).ToString("000") + ",1.10" + (day % 100 + 5).ToString("000"));
-                rows.Add(Utils.FromUnixTime(day * 86400L + 3601).ToString("yyyy-MM-dd HH:mm:ss") + ",1.09900,1.10100");
-            }
-            File.WriteAllLines(Path.Combine(cloudFolder, "EURUSD_Dukascopy.ctf.csv"), rows);
-            cloud.MakeFilesFromCsv();
+            cloud.HasDays("EURUSD", fromDay, toDay);
         }
 
         static BackgroundWorker Worker()
@@ -124,11 +99,7 @@ namespace Trading_Simulator.Tests
         [Fact]
         public void CalendarDownloadIsReadBack()
         {
-            File.WriteAllLines(Path.Combine(cloudFolder, "simulator_ff_events.csv"), new[] {
-                "2026-11-02 13:30:00,USD,1,Non-Farm Payrolls, change,210K,180K,150K",
-                "2026-11-02 09:00:00,EUR,3,German Ifo,,95.1,"
-            });
-            cloud.MakeFilesFromCsv();
+            cloud.HasEvents("2026-11-02 13:30:00,USD,1,Non-Farm Payrolls, change,210K,180K,150K", "2026-11-02 09:00:00,EUR,3,German Ifo,,95.1,");
             CloudDownloader2 downloader = new CloudDownloader2();
             downloader.DownloadEvents(Worker());
 

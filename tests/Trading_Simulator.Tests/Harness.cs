@@ -1,0 +1,371 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Pipes;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Trading_Simulator.io;
+using Trading_Simulator.model;
+using Xunit;
+
+namespace Trading_Simulator.Tests
+{
+    /// <summary>
+    /// Drives the program's forms as a user does: reads and sets their members, calls their
+    /// handlers, and answers the modal dialogs they open.
+    /// </summary>
+    static class UI
+    {
+        const BindingFlags ALL = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        static readonly Queue<KeyValuePair<Func<Form, bool>, Action<Form>>> answers = new Queue<KeyValuePair<Func<Form, bool>, Action<Form>>>();
+
+        public static T Get<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, ALL);
+                if (f != null) return (T)f.GetValue(o);
+                PropertyInfo p = t.GetProperty(name, ALL);
+                if (p != null) return (T)p.GetValue(o);
+            }
+            throw new MissingMemberException(o.GetType().Name, name);
+        }
+
+        public static void Set(object o, string name, object value)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, ALL);
+                if (f != null) { f.SetValue(o, value); return; }
+            }
+            throw new MissingMemberException(o.GetType().Name, name);
+        }
+
+        public static object Call(object o, string name, params object[] args)
+        {
+            MethodInfo m = o.GetType().GetMethods(ALL).First(x => x.Name == name && x.GetParameters().Length == args.Length);
+            try
+            {
+                return m.Invoke(o, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        /// <summary>
+        /// Calls an event handler of the form, e.g. "buyBtn_Click".
+        /// </summary>
+        public static void Click(object form, string handler)
+        {
+            Call(form, handler, null, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Answers the next dialog of type T once it is shown; the answer closes it.
+        /// </summary>
+        public static void Expect<T>(Action<T> answer) where T : Form
+        {
+            Enqueue(f => f is T, f => answer((T)f));
+        }
+
+        /// <summary>
+        /// Answers the next message box; its text is in the returned list once shown.
+        /// </summary>
+        public static List<string> ExpectMessage(DialogResult answer = DialogResult.OK)
+        {
+            List<string> text = new List<string>();
+            Enqueue(f => f.GetType().Name == "MessageBoxForm", f =>
+            {
+                text.Add(Get<string>(f, "msgbox_text"));
+                f.DialogResult = answer;
+            });
+            return text;
+        }
+
+        /// <summary>
+        /// Answers the next open or save file dialog with the path.
+        /// </summary>
+        public static void ExpectFile(string path)
+        {
+            Enqueue(f => f.GetType().Name == "DialogForm" && f.Controls.OfType<Button>().Any(b => b.Text == "Save" || b.Text == "Open"), f =>
+            {
+                Label label = f.Controls.OfType<Label>().First(l => l.Text == "File name:");
+                f.Controls.OfType<ComboBox>().First(c => Math.Abs(c.Top - label.Top) < 10).Text = path;
+                f.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            });
+        }
+
+        /// <summary>
+        /// Each answer has its own timer, as a timer does not tick while its own handler runs, and
+        /// is taken off the queue before it runs, so an answer that opens another dialog lets the
+        /// next answer handle that one.
+        /// </summary>
+        /// <summary>
+        /// Answers the next folder dialog of the given FolderBrowserDialog with the path.
+        /// </summary>
+        public static void ExpectFolder(FolderBrowserDialog dialog, string path)
+        {
+            Enqueue(f => f.GetType().Name == "DialogForm" && f.Controls.OfType<Button>().Any(b => b.Text == "Make New Folder"), f =>
+            {
+                dialog.SelectedPath = path;
+                f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            });
+        }
+
+        static void Enqueue(Func<Form, bool> match, Action<Form> answer)
+        {
+            KeyValuePair<Func<Form, bool>, Action<Form>> entry = new KeyValuePair<Func<Form, bool>, Action<Form>>(match, answer);
+            answers.Enqueue(entry);
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 30 };
+            timer.Tick += (s, e) =>
+            {
+                if (!answers.Contains(entry))
+                {
+                    timer.Dispose();
+                    return;
+                }
+                if (!answers.Peek().Equals(entry)) return;
+                Form form = Application.OpenForms.Cast<Form>().Reverse().FirstOrDefault(f => f.Visible && f.Modal && match(f));
+                if (form != null)
+                {
+                    answers.Dequeue();
+                    timer.Dispose();
+                    answer(form);
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// True when every expected dialog was shown and answered; forgets any that were not.
+        /// </summary>
+        public static bool AllAnswered()
+        {
+            bool all = answers.Count == 0;
+            answers.Clear();
+            return all;
+        }
+
+        /// <summary>
+        /// Runs the message loop until the condition holds.
+        /// </summary>
+        public static void Pump(Func<bool> until, int timeoutMs = 20000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!until())
+            {
+                if (DateTime.Now > end) throw new TimeoutException("Condition not met in time.");
+                Application.DoEvents();
+                Thread.Sleep(5);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The program as MT4 starts it: the start window, its pipe server and, on the other end, the
+    /// MT4 stand-in of stubs/, with its history and templates folders and a data folder in a temp
+    /// folder. The stand-in's printed lines are in Log.
+    /// </summary>
+    sealed class Mt4 : IDisposable
+    {
+        /// <summary>
+        /// The program keeps its settings beside its exe, found through the entry assembly, which
+        /// the test host lacks: the tests' own exe stands in.
+        /// </summary>
+        static Mt4()
+        {
+            if (Assembly.GetEntryAssembly() == null)
+            {
+                AppDomain.CurrentDomain.ExecuteAssembly(typeof(Mt4).Assembly.Location);
+            }
+        }
+
+        public static string SettingsFile
+        {
+            get { return Path.Combine(GlobalSettings.GetSettingsPath(), "simulator_settings.txt"); }
+        }
+
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "simtest" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        public readonly string DataFolder, HistoryFolder, TemplatesFolder;
+        public readonly Mt4Terminal.Mt4Terminal Terminal;
+        public StartingWindow Window;
+        readonly StringWriter log = new StringWriter();
+        readonly TextWriter console = Console.Out;
+        NamedPipeClientStream client;
+        Thread serving;
+
+        public Mt4(bool licenseAccepted = true, bool connect = true)
+        {
+            DataFolder = Directory.CreateDirectory(Path.Combine(Folder, "data")).FullName;
+            HistoryFolder = Path.Combine(Folder, "history");
+            TemplatesFolder = Path.Combine(Folder, "templates");
+            Terminal = new Mt4Terminal.Mt4Terminal(HistoryFolder, TemplatesFolder);
+            Console.SetOut(TextWriter.Synchronized(log));
+            Simulation sim = Simulation.Instance;
+            sim.globalSettings.pipeName = "simtest" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            sim.globalSettings.accountNumber = 12345;
+            sim.globalSettings.licenseAccepted = licenseAccepted;
+            sim.globalSettings.dataFolder = DataFolder;
+            sim.globalSettings.myVersion = 1.6;
+            sim.globalSettings.isDemo = true;
+            Assert.True(sim.globalSettings.isDemo);
+            if (connect)
+            {
+                UI.Expect<LoginWindow>(w => UI.Click(w, "demoBtn_Click"));
+                Open();
+                UI.Pump(() => Window.Controls.OfType<Button>().All(b => b.Enabled));
+            }
+        }
+
+        /// <summary>
+        /// Shows the start window, whose Load asks for the licence and the login (answers
+        /// expected before), and connects the stand-in to its pipe.
+        /// </summary>
+        public void Open()
+        {
+            Window = new StartingWindow();
+            Window.Show();
+            client = new NamedPipeClientStream(".", Simulation.Instance.globalSettings.pipeName, PipeDirection.InOut);
+            Task connecting = Task.Run(() => client.Connect(10000));
+            UI.Pump(() => connecting.IsCompleted);
+            serving = new Thread(() => Terminal.Serve(client)) { IsBackground = true };
+            serving.Start();
+        }
+
+        public string Log
+        {
+            get { return log.ToString(); }
+        }
+
+        /// <summary>
+        /// Waits until the stand-in printed a line starting with the text.
+        /// </summary>
+        public void WaitFor(string lineStart)
+        {
+            UI.Pump(() => Log.Split('\n').Any(l => l.StartsWith(lineStart)));
+        }
+
+        /// <summary>
+        /// A tick file of the provider in the data folder: one tick every 10 s for two hours each
+        /// day, the bid going up and down 40 points, the ask 10 points above.
+        /// </summary>
+        public string WriteTicks(string symbol, int firstDay, int days, TICK_PROVIDER provider = TICK_PROVIDER.Dukascopy)
+        {
+            string path = Path.Combine(DataFolder, TickFileUtils.SymbolToFileName(symbol, provider));
+            TickFileBuilder builder = new TickFileBuilder(path, 5, false);
+            builder.Create();
+            for (int day = firstDay; day < firstDay + days; day++)
+            {
+                builder.AddDay(Enumerable.Range(0, 720).Select(i => new Tick(Bid(i), Bid(i) + 10, day * Utils.DAY_SECONDS + i * 10, 0)).ToList());
+            }
+            builder.Close();
+            return path;
+        }
+
+        public static int Bid(int i)
+        {
+            return 110000 + 2 * (i % 40 < 20 ? i % 40 : 40 - i % 40);
+        }
+
+        /// <summary>
+        /// New simulation from the start window on the first instrument of the data folder;
+        /// setup changes the new simulation window before Start, charts answers the chart
+        /// selection that opens on the first run (closed by default). Returns the simulation
+        /// window, paused at the first tick.
+        /// </summary>
+        public MainWindow StartSimulation(Action<NewSimulationWindow> setup = null, Action<ChartsSelectionWindow> charts = null)
+        {
+            UI.Expect<NewSimulationWindow>(w =>
+            {
+                if (setup != null) setup(w);
+                UI.Click(w, "startSimBtn_Click");
+            });
+            UI.Click(Window, "newSimBtn_Click");
+            Assert.True(UI.AllAnswered());
+            MainWindow main = UI.Get<MainWindow>(Window, "mainWin");
+            UI.Expect<ChartsSelectionWindow>(charts ?? (w => w.Close()));
+            UI.Pump(() => UI.AllAnswered());
+            return main;
+        }
+
+        public void Dispose()
+        {
+            if (StartingWindow.server != null)
+            {
+                StartingWindow.server.Dispose();
+            }
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                f.Close();
+                f.Dispose();
+            }
+            if (client != null)
+            {
+                client.Dispose();
+                serving.Join(5000);
+            }
+            UI.AllAnswered();
+            Console.SetOut(console);
+            Simulation.Instance.charts.Clear();
+            try
+            {
+                Directory.Delete(Folder, true);
+            }
+            catch (IOException) { }
+        }
+    }
+
+    /// <summary>
+    /// The vendor's cloud stand-in of stubs/ on a free port of this machine, with the program's
+    /// download address pointed at it.
+    /// </summary>
+    sealed class Cloud : IDisposable
+    {
+        public readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "cloudtest" + Guid.NewGuid().ToString("N").Substring(0, 8))).FullName;
+        public readonly CloudServer.CloudServer Server;
+
+        public Cloud()
+        {
+            System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Server = new CloudServer.CloudServer(Folder, port);
+            Server.Start();
+            Simulation.Instance.globalSettings.downloadUrl = "http://127.0.0.1:" + port + "/get-signed-url.php";
+        }
+
+        /// <summary>
+        /// Two ticks at 01:00:00 and 01:00:01 of each day, as the cloud's CSV turned into its file.
+        /// </summary>
+        public void HasDays(string symbol, int fromDay, int toDay)
+        {
+            List<string> rows = new List<string>();
+            for (int day = fromDay; day <= toDay; day++)
+            {
+                rows.Add(Utils.FromUnixTime(day * 86400L + 3600).ToString("yyyy-MM-dd HH:mm:ss") + ",1.10" + (day % 100).ToString("000") + ",1.10" + (day % 100 + 5).ToString("000"));
+                rows.Add(Utils.FromUnixTime(day * 86400L + 3601).ToString("yyyy-MM-dd HH:mm:ss") + ",1.09900,1.10100");
+            }
+            File.WriteAllLines(Path.Combine(Folder, TickFileUtils.SymbolToFileName(symbol, TICK_PROVIDER.Dukascopy) + ".csv"), rows);
+            Server.MakeFilesFromCsv();
+        }
+
+        public void HasEvents(params string[] rows)
+        {
+            File.WriteAllLines(Path.Combine(Folder, "simulator_ff_events.csv"), rows);
+            Server.MakeFilesFromCsv();
+        }
+
+        public void Dispose()
+        {
+            Server.Stop();
+            Simulation.Instance.globalSettings.downloadUrl = null;
+            Directory.Delete(Folder, true);
+        }
+    }
+}
