@@ -22,6 +22,11 @@ namespace Trading_Simulator.Tests
         const BindingFlags ALL = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
         static readonly Queue<KeyValuePair<Func<Form, bool>, Action<Form>>> answers = new Queue<KeyValuePair<Func<Form, bool>, Action<Form>>>();
 
+        /// <summary>
+        /// Exceptions thrown by answers; Mt4.Dispose rethrows the first.
+        /// </summary>
+        public static readonly List<Exception> Failures = new List<Exception>();
+
         public static T Get<T>(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
@@ -119,6 +124,7 @@ namespace Trading_Simulator.Tests
 
         static void Enqueue(Func<Form, bool> match, Action<Form> answer)
         {
+            Watch();
             KeyValuePair<Func<Form, bool>, Action<Form>> entry = new KeyValuePair<Func<Form, bool>, Action<Form>>(match, answer);
             answers.Enqueue(entry);
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 30 };
@@ -135,10 +141,55 @@ namespace Trading_Simulator.Tests
                 {
                     answers.Dequeue();
                     timer.Dispose();
-                    answer(form);
+                    try
+                    {
+                        answer(form);
+                    }
+                    catch (Exception ex)
+                    {
+                        // A failed answer closes its dialog, so the test ends instead of waiting.
+                        Failures.Add(ex);
+                        form.Close();
+                    }
                 }
             };
             timer.Start();
+        }
+
+        static System.Windows.Forms.Timer watchdog;
+        static readonly Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
+
+        /// <summary>
+        /// Closes a dialog that nothing answered for 15 s, so the test fails instead of waiting.
+        /// </summary>
+        static void Watch()
+        {
+            if (watchdog != null) return;
+            // An exception in an event handler would otherwise open Mono's exception dialog.
+            Application.ThreadException += (s, e) => Failures.Add(e.Exception);
+            watchdog = new System.Windows.Forms.Timer { Interval = 500 };
+            watchdog.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                {
+                    if (!seen.ContainsKey(f)) seen[f] = DateTime.Now;
+                    if (DateTime.Now - seen[f] > TimeSpan.FromSeconds(15))
+                    {
+                        Failures.Add(new TimeoutException("Unanswered dialog " + f.GetType().Name + ": " + f.Text));
+                        f.DialogResult = DialogResult.Cancel;
+                        f.Close();
+                    }
+                }
+            };
+            watchdog.Start();
+        }
+
+        /// <summary>
+        /// Expected dialogs not shown yet.
+        /// </summary>
+        public static int Pending
+        {
+            get { return answers.Count; }
         }
 
         /// <summary>
@@ -154,12 +205,16 @@ namespace Trading_Simulator.Tests
         /// <summary>
         /// Runs the message loop until the condition holds.
         /// </summary>
-        public static void Pump(Func<bool> until, int timeoutMs = 20000)
+        public static void Pump(Func<bool> until, int timeoutMs = 20000, bool mustHold = true)
         {
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (!until())
             {
-                if (DateTime.Now > end) throw new TimeoutException("Condition not met in time.");
+                if (DateTime.Now > end)
+                {
+                    if (mustHold) throw new TimeoutException("Condition not met in time.");
+                    return;
+                }
                 Application.DoEvents();
                 Thread.Sleep(5);
             }
@@ -289,7 +344,7 @@ namespace Trading_Simulator.Tests
             Assert.True(UI.AllAnswered());
             MainWindow main = UI.Get<MainWindow>(Window, "mainWin");
             UI.Expect<ChartsSelectionWindow>(charts ?? (w => w.Close()));
-            UI.Pump(() => UI.AllAnswered());
+            UI.Pump(() => UI.Pending == 0);
             return main;
         }
 
@@ -299,7 +354,8 @@ namespace Trading_Simulator.Tests
             {
                 StartingWindow.server.Dispose();
             }
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            // The newest first: the simulation window shows the start window again as it closes.
+            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList())
             {
                 f.Close();
                 f.Dispose();
@@ -317,6 +373,12 @@ namespace Trading_Simulator.Tests
                 Directory.Delete(Folder, true);
             }
             catch (IOException) { }
+            List<Exception> failures = UI.Failures.ToList();
+            UI.Failures.Clear();
+            if (failures.Count > 0)
+            {
+                throw new AggregateException("A dialog failed.", failures);
+            }
         }
     }
 
