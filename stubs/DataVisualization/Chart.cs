@@ -80,15 +80,15 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 List<DataPoint> points = series.SelectMany(s => s.Points).ToList();
                 double minX = double.IsNaN(area.AxisX.Minimum) ? points.Min(p => p.XValue) : area.AxisX.Minimum;
                 double maxX = double.IsNaN(area.AxisX.Maximum) ? points.Max(p => p.XValue) : area.AxisX.Maximum;
-                double minY = points.Min(p => p.YValue);
-                double maxY = points.Max(p => p.YValue);
+                double minY = points.Min(p => p.YValues[0]);
+                double maxY = points.Max(p => p.YValues[0]);
                 double spanX = maxX > minX ? maxX - minX : 1;
                 double spanY = maxY > minY ? maxY - minY : 1;
                 foreach (Series s in series)
                 {
                     PointF[] line = s.Points.Select(p => new PointF(
                         (float)(rect.X + (p.XValue - minX) / spanX * rect.Width),
-                        (float)(rect.Bottom - 1 - (p.YValue - minY) / spanY * (rect.Height - 1)))).ToArray();
+                        (float)(rect.Bottom - 1 - (p.YValues[0] - minY) / spanY * (rect.Height - 1)))).ToArray();
                     using (Pen pen = new Pen(s.Color, Math.Max(1, s.BorderWidth)))
                     {
                         if (line.Length > 1)
@@ -252,10 +252,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public DataPoint(double xValue, double yValue)
         {
             XValue = xValue;
-            YValue = yValue;
+            YValues = new[] { yValue };
         }
 
         public double XValue { get; private set; }
-        public double YValue { get; private set; }
+        public double[] YValues { get; private set; }
     }
 }

@@ -348,6 +348,15 @@ namespace Trading_Simulator.Tests
             return main;
         }
 
+        /// <summary>
+        /// Answers the chart selection by adding the standard M1 chart.
+        /// </summary>
+        public static void AddM1Chart(ChartsSelectionWindow w)
+        {
+            UI.Click(w, "addBtn_Click");
+            w.Close();
+        }
+
         public void Dispose()
         {
             if (StartingWindow.server != null)

@@ -22,15 +22,6 @@ namespace Trading_Simulator.Tests
             mt4.Dispose();
         }
 
-        /// <summary>
-        /// Answers the chart selection by adding the standard M1 chart.
-        /// </summary>
-        public static void AddM1Chart(ChartsSelectionWindow w)
-        {
-            UI.Click(w, "addBtn_Click");
-            w.Close();
-        }
-
         static void Key(MainWindow main, Keys keys)
         {
             main.HandleKeyDown(new KeyEventArgs(Keys.Control | keys));
@@ -86,7 +77,7 @@ namespace Trading_Simulator.Tests
         public void SaveSimulationWithItsChartTemplates()
         {
             mt4.WriteTicks("EURUSD", DAY, 2);
-            MainWindow main = mt4.StartSimulation(charts: AddM1Chart);
+            MainWindow main = mt4.StartSimulation(charts: Mt4.AddM1Chart);
             string file = Path.Combine(mt4.DataFolder, "mine.sim");
             UI.ExpectFile(file);
             var saved = UI.ExpectMessage();
@@ -123,7 +114,7 @@ namespace Trading_Simulator.Tests
         public void NextBarOnAChartFromTheButtonAndFromMt4()
         {
             mt4.WriteTicks("EURUSD", DAY, 2);
-            MainWindow main = mt4.StartSimulation(charts: AddM1Chart);
+            MainWindow main = mt4.StartSimulation(charts: Mt4.AddM1Chart);
             UI.Click(main, "chartNextBarBtn_Click");
             UI.Pump(() => sim.LastTick.Time == DAY * Utils.DAY_SECONDS + 60);
             mt4.Terminal.Command("next 1");
@@ -134,7 +125,7 @@ namespace Trading_Simulator.Tests
         public void PreviousBarRewinds()
         {
             mt4.WriteTicks("EURUSD", DAY, 2);
-            MainWindow main = mt4.StartSimulation(charts: AddM1Chart);
+            MainWindow main = mt4.StartSimulation(charts: Mt4.AddM1Chart);
             Key(main, Keys.Right);
             UI.Pump(() => sim.LastTick.Time == DAY * Utils.DAY_SECONDS + 60);
             Key(main, Keys.Right);
