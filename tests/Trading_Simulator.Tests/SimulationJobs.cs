@@ -117,7 +117,7 @@ namespace Trading_Simulator.Tests
             MainWindow main = mt4.StartSimulation(charts: Mt4.AddM1Chart);
             UI.Click(main, "chartNextBarBtn_Click");
             UI.Pump(() => sim.LastTick.Time == DAY * Utils.DAY_SECONDS + 60);
-            mt4.Terminal.Command("next 1");
+            mt4.Terminal.Command("next " + sim.charts[0].Id);
             UI.Pump(() => sim.LastTick.Time == DAY * Utils.DAY_SECONDS + 120);
         }
 
