@@ -99,9 +99,15 @@ namespace Trading_Simulator.Tests
         {
             Enqueue(f => f.GetType().Name == "DialogForm" && f.Controls.OfType<Button>().Any(b => b.Text == "Save" || b.Text == "Open"), f =>
             {
+                // Mono's dialog fills itself in after it shows, so the name is typed again until
+                // the dialog takes it.
                 Label label = f.Controls.OfType<Label>().First(l => l.Text == "File name:");
-                f.Controls.OfType<ComboBox>().First(c => Math.Abs(c.Top - label.Top) < 10).Text = path;
-                f.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                for (int i = 0; i < 10 && f.Visible && Application.OpenForms.Cast<Form>().Last() == f; i++)
+                {
+                    Pump(() => false, 200, false);
+                    f.Controls.OfType<ComboBox>().First(c => Math.Abs(c.Top - label.Top) < 10).Text = path;
+                    f.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                }
             });
         }
 
@@ -238,6 +244,8 @@ namespace Trading_Simulator.Tests
             {
                 AppDomain.CurrentDomain.ExecuteAssembly(typeof(Mt4).Assembly.Location);
             }
+            // The report and the exports start their file dialogs on the desktop, as a user has.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
         }
 
         public static string SettingsFile
