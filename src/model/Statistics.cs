@@ -95,6 +95,7 @@ namespace Trading_Simulator.model
             else
             {
                 ++ticks;
+                sumSpread += tick.Ask - tick.Bid;
             }
 
             // spread stats
@@ -110,7 +111,6 @@ namespace Trading_Simulator.model
                 maxSpread = this.curSpread;
             }
 
-            sumSpread += this.curSpread;
             // ticks is 0 if no real tick has been counted yet, which makes this a division by
             // zero.
             avgSpread = Utils.FastRound((double)sumSpread / (double)ticks);
