@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Trading_Simulator.exception;
 using Trading_Simulator.model;
 using Xunit;
 
@@ -159,6 +160,21 @@ namespace Trading_Simulator.Tests
             Assert.Equal(12, Box("slBox").Value);
             Assert.Contains(File.ReadAllLines(Mt4.SettingsFile), l => l.StartsWith("OT|") && l.Contains("Scalp"));
             Simulation.Instance.globalSettings.RemoveOrderTemplate(Simulation.Instance.globalSettings.ListOrderTemplates().Single());
+        }
+
+        [Fact]
+        public void RiskSizingNeedsAStopLoss()
+        {
+            main = mt4.StartSimulation();
+            UI.Get<ComboBox>(main, "lotsBtn").SelectedIndex = 2;
+            Box("lotsBox").Value = 50;
+            var refused = UI.ExpectMessage();
+            UI.Click(main, "sellBtn_Click");
+            Assert.Equal(new NoSlException().Message, refused.Single());
+            Assert.Empty(sim.marketOrders);
+            Box("slBox").Value = 25;
+            UI.Click(main, "sellBtn_Click");
+            Assert.Equal(20, sim.marketOrders.Single().lots);
         }
     }
 }

@@ -185,5 +185,95 @@ namespace Trading_Simulator.Tests
             Assert.Equal("-0.10", UI.Get<Label>(main, "floatingPlLbl").Text);
             Assert.Equal("9999.90", UI.Get<Label>(main, "equityLbl").Text);
         }
+
+        [Fact]
+        public void DemoTradeLimitEndsTheSimulationWithoutRewind()
+        {
+            mt4.WriteTicks("EURUSD", DAY, 2);
+            MainWindow main = mt4.StartSimulation(charts: Mt4.AddM1Chart);
+            var end = UI.ExpectMessage();
+            for (int i = 0; i <= GlobalSettings.MAX_DEMO_TRADES; i++)
+            {
+                UI.Click(main, "buyBtn_Click");
+            }
+            UI.Pump(() => end.Count == 1);
+            Assert.StartsWith("You have reached the limit of trades for demo version!", end[0]);
+            Assert.Equal(GlobalSettings.MAX_DEMO_TRADES + 1, sim.closedMarketOrders.Count(o => o.closeOperationType == OperationType.CLOSE_AT_END));
+            UI.Click(main, "prevBarBtn_Click");
+            Assert.Equal(-1, UI.Get<int>(main, "chartIdToSkipBack"));
+        }
+
+        [Fact]
+        public void BankruptcyEndsTheSimulation()
+        {
+            TickFileBuilder builder = new TickFileBuilder(Path.Combine(mt4.DataFolder, "EURUSD_Dukascopy.ctf"), 5, false);
+            builder.Create();
+            builder.AddDay(Enumerable.Range(0, 100).Select(i => new Tick(110000 + 100 * i, 110010 + 100 * i, DAY * Utils.DAY_SECONDS + i, 0)).ToList());
+            builder.Close();
+            MainWindow main = mt4.StartSimulation(w =>
+            {
+                UI.Get<NumericUpDown>(w, "balanceBox").Value = 100;
+                UI.Get<NumericUpDown>(w, "leverageBox").Value = 1000;
+            });
+            sim.OpenMarketOrder(OrderType.SELL, 80, 0, 0);
+            var end = UI.ExpectMessage();
+            UI.Get<TrackBar>(main, "speedSlider").Value = 20;
+            UI.Click(main, "pauseBtn_Click");
+            UI.Pump(() => end.Count == 1);
+            Assert.StartsWith("You are bankrupt!", end[0]);
+            Assert.True(sim.account.equity <= 0);
+        }
+
+        [Fact]
+        public void SavedSimulationLoadsBack()
+        {
+            mt4.WriteTicks("EURUSD", DAY, 2);
+            MainWindow main = mt4.StartSimulation();
+            sim.OpenMarketOrder(OrderType.BUY, 20, 109900, 0).comment = "kept";
+            sim.PlacePendingOrder(OrderType.SELLSTOP, 109800, 10, 0, 0);
+            UI.Click(main, "chartNextBarBtn_Click");
+            UI.Click(main, "pauseBtn_Click");
+            UI.Pump(() => sim.LastTick.Time > DAY * Utils.DAY_SECONDS + 30);
+            UI.Click(main, "pauseBtn_Click");
+            Tick last = sim.LastTick;
+            double equity = sim.account.equity;
+            string file = Path.Combine(mt4.DataFolder, "round.sim");
+            UI.ExpectFile(file);
+            UI.ExpectMessage();
+            UI.Click(main, "saveBtn_Click");
+
+            sim.Preset(new SimulationSettings());
+            sim.Load(file);
+            Assert.Equal(last, sim.LastTick);
+            Assert.Equal(new object[] { "EURUSD", 20, "kept", 109900 }, new object[] { sim.settings.symbol, sim.marketOrders.Single().lots, sim.marketOrders[0].comment, sim.marketOrders[0].stopLoss });
+            Assert.Equal(OrderType.SELLSTOP, sim.pendingOrders.Single().type);
+            Assert.Equal(3, sim.NextTicket());
+            Assert.Equal(equity, sim.account.equity);
+            Assert.True(sim.settings.CapableOfRewinding);
+        }
+
+        [Fact]
+        public void LastUsedSettingsAreRestored()
+        {
+            mt4.WriteTicks("EURUSD", DAY, 3);
+            MainWindow main = mt4.StartSimulation(w =>
+            {
+                UI.Get<NumericUpDown>(w, "balanceBox").Value = 2500;
+                UI.Get<ComboBox>(w, "timeZoneBox").SelectedIndex = 1;
+                UI.Get<CheckBox>(w, "rewindingBox").Checked = false;
+            });
+            UI.ExpectMessage(DialogResult.Yes);
+            main.Close();
+            UI.Expect<NewSimulationWindow>(w =>
+            {
+                UI.Click(w, "lastSettingsBtn_Click");
+                Assert.Equal(2500, UI.Get<NumericUpDown>(w, "balanceBox").Value);
+                Assert.Equal(1, UI.Get<ComboBox>(w, "timeZoneBox").SelectedIndex);
+                Assert.False(UI.Get<CheckBox>(w, "rewindingBox").Checked);
+                w.Close();
+            });
+            UI.Click(mt4.Window, "newSimBtn_Click");
+            Assert.True(UI.AllAnswered());
+        }
     }
 }

@@ -74,5 +74,24 @@ namespace Trading_Simulator.Tests
                 Assert.Contains("Loading is not possible in demo version.", message.Single());
             }
         }
+
+        [Fact]
+        public void DeclinedLicenceOrExitClosesTheProgramOnceConnected()
+        {
+            using (Mt4 mt4 = new Mt4(licenseAccepted: false, connect: false))
+            {
+                UI.Expect<LicenseDialog>(d => UI.Click(d, "declineBtn_Click"));
+                mt4.Open();
+                mt4.WaitFor("QUIT 1");
+                Assert.False(Simulation.Instance.globalSettings.licenseAccepted);
+                Assert.True(mt4.Window.IsDisposed || !mt4.Window.Visible);
+            }
+            using (Mt4 mt4 = new Mt4(connect: false))
+            {
+                UI.Expect<LoginWindow>(w => UI.Click(w, "exitBtn_Click"));
+                mt4.Open();
+                mt4.WaitFor("QUIT 1");
+            }
+        }
     }
 }

@@ -213,8 +213,16 @@ namespace Trading_Simulator.Tests
                 Assert.Equal(1.5, xl.Workbook.Worksheets[1].Cells[2, 5].GetValue<double>());
                 Assert.Equal(1.1001, xl.Workbook.Worksheets[1].Cells[2, 6].GetValue<double>());
             }
-            Assert.True(new FileInfo(trades).Length > 0);
-            Assert.True(new FileInfo(stats).Length > 0);
+            using (ExcelPackage xl = new ExcelPackage(new FileInfo(trades)))
+            {
+                ExcelRange cells = xl.Workbook.Worksheets[1].Cells;
+                Assert.Equal(new object[] { "Buy", 1.5, -15.0, -1.0 }, new object[] { cells[2, 2].Value, cells[2, 3].GetValue<double>(), cells[2, 11].GetValue<double>(), cells[2, 12].GetValue<double>() });
+            }
+            using (ExcelPackage xl = new ExcelPackage(new FileInfo(stats)))
+            {
+                ExcelRange cells = xl.Workbook.Worksheets[1].Cells;
+                Assert.Equal(new[] { -15.0, 0.0, -15.0, 1.0 }, new[] { cells[2, 2].GetValue<double>(), cells[3, 2].GetValue<double>(), cells[4, 2].GetValue<double>(), cells[8, 2].GetValue<double>() });
+            }
         }
 
         [Fact]
