@@ -30,7 +30,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void AddOpenAndRemoveAChart()
+        public void Job33_AddOpenAndRemoveAChart()
         {
             string hst = Path.Combine(mt4.HistoryFolder, "!STD_EURUSD1.hst");
             mt4.StartSimulation(charts: w =>
@@ -55,7 +55,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void EconomicCalendarWindowWithFilters()
+        public void Job34_EconomicCalendarWindowWithFilters()
         {
             using (Cloud cloud = new Cloud())
             {
@@ -83,7 +83,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void SessionsClockFollowsDaylightSaving()
+        public void Job35_SessionsClockFollowsDaylightSaving()
         {
             MainWindow main = mt4.StartSimulation();
             UI.Get<CheckBox>(main, "sessionsBtn").Checked = true;
@@ -102,7 +102,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void ShowTheSimulationSettings()
+        public void Job36_ShowTheSimulationSettings()
         {
             MainWindow main = mt4.StartSimulation();
             var shown = UI.ExpectMessage();
@@ -114,7 +114,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void ExportTheHtmlReportWithGraph()
+        public void Job37_ExportTheHtmlReportWithGraph()
         {
             MainWindow main = mt4.StartSimulation();
             sim.OpenMarketOrder(OrderType.BUY, 25, 0, 0);
@@ -132,7 +132,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void QuitTheSimulation()
+        public void Job38_QuitTheSimulation()
         {
             MainWindow main = mt4.StartSimulation(charts: Mt4.AddM1Chart);
             Assert.NotEmpty(Directory.GetFiles(mt4.HistoryFolder, "*.hst"));

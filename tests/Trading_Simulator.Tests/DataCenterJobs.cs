@@ -60,7 +60,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void SeeDownloadedDataAndChangeTheDataFolder()
+        public void Job04_SeeDownloadedDataAndChangeTheDataFolder()
         {
             mt4.WriteTicks("EURUSD", 19000, 3);
             Open();
@@ -76,7 +76,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void DownloadUpdateAndClearOneInstrument()
+        public void Job05_DownloadUpdateAndClearOneInstrument()
         {
             cloud.HasDays("EURUSD", today - 400, today - 10);
             Open();
@@ -97,7 +97,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void DownloadUpdateAndClearAllSelected()
+        public void Job06_DownloadUpdateAndClearAllSelected()
         {
             cloud.HasDays("EURUSD", today - 30, today - 10);
             cloud.HasDays("GBPUSD", today - 30, today - 10);
@@ -121,7 +121,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void DownloadAndClearTheEconomicCalendar()
+        public void Job07_DownloadAndClearTheEconomicCalendar()
         {
             cloud.HasEvents("2026-11-02 13:30:00,USD,1,Non-Farm Payrolls,210K,180K,150K", "2026-11-05 09:00:00,EUR,2,German Ifo,,95.1,");
             Open();

@@ -34,7 +34,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void MarketOrdersInLotsAndByRisk()
+        public void Job18_MarketOrdersInLotsAndByRisk()
         {
             main = mt4.StartSimulation();
             Box("lotsBox").Value = 0.5m;
@@ -53,7 +53,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void PendingOrdersAtADistance()
+        public void Job19_PendingOrdersAtADistance()
         {
             main = mt4.StartSimulation();
             Box("pendingBox").Value = 20;
@@ -68,7 +68,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void VisualOrderTakesTheDraggedLines()
+        public void Job20_VisualOrderTakesTheDraggedLines()
         {
             main = mt4.StartSimulation(charts: Mt4.AddM1Chart);
             UI.Get<CheckBox>(main, "visualModeBtn").Checked = true;
@@ -93,7 +93,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void CloseAndDeleteLastAndAll()
+        public void Job21_CloseAndDeleteLastAndAll()
         {
             main = mt4.StartSimulation();
             UI.Click(main, "buyBtn_Click");
@@ -112,7 +112,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void PresetsGoOnNewOrders()
+        public void Job22_PresetsGoOnNewOrders()
         {
             main = mt4.StartSimulation();
             UI.Expect<CommentWindow>(w =>
@@ -141,7 +141,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void OrderTemplateSavedAndApplied()
+        public void Job23_OrderTemplateSavedAndApplied()
         {
             main = mt4.StartSimulation();
             UI.Expect<TemplatesWindow>(w =>

@@ -28,7 +28,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void NewSimulationFromDownloadedTicks()
+        public void Job08_NewSimulationFromDownloadedTicks()
         {
             mt4.WriteTicks("EURUSD", DAY, 5);
             MainWindow main = mt4.StartSimulation(w => UI.Get<NumericUpDown>(w, "balanceBox").Value = 5000);
@@ -41,7 +41,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void NewSimulationFromMt4History()
+        public void Job09_NewSimulationFromMt4History()
         {
             sim.settings.digits = 5;
             using (HstWriter hst = new HstWriter(Path.Combine(mt4.HistoryFolder, "EURUSD60.hst"), "EURUSD", 60))
@@ -74,7 +74,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void SaveSimulationWithItsChartTemplates()
+        public void Job10_SaveSimulationWithItsChartTemplates()
         {
             mt4.WriteTicks("EURUSD", DAY, 2);
             MainWindow main = mt4.StartSimulation(charts: Mt4.AddM1Chart);
@@ -90,7 +90,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void PauseResumeAndSpeed()
+        public void Job12_PauseResumeAndSpeed()
         {
             mt4.WriteTicks("EURUSD", DAY, 2);
             MainWindow main = mt4.StartSimulation();
@@ -111,7 +111,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void NextBarOnAChartFromTheButtonAndFromMt4()
+        public void Job13_NextBarOnAChartFromTheButtonAndFromMt4()
         {
             mt4.WriteTicks("EURUSD", DAY, 2);
             MainWindow main = mt4.StartSimulation(charts: Mt4.AddM1Chart);
@@ -122,7 +122,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void PreviousBarRewinds()
+        public void Job14_PreviousBarRewinds()
         {
             mt4.WriteTicks("EURUSD", DAY, 2);
             MainWindow main = mt4.StartSimulation(charts: Mt4.AddM1Chart);
@@ -136,7 +136,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void AutoPauseOnStopLoss()
+        public void Job15_AutoPauseOnStopLoss()
         {
             mt4.WriteTicks("EURUSD", DAY, 2);
             MainWindow main = mt4.StartSimulation();
@@ -156,7 +156,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void EndOfSimulationWhenTheDataEnds()
+        public void Job16_EndOfSimulationWhenTheDataEnds()
         {
             mt4.WriteTicks("EURUSD", DAY, 1);
             MainWindow main = mt4.StartSimulation();
@@ -172,7 +172,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void MarketAndAccountPanels()
+        public void Job17_MarketAndAccountPanels()
         {
             mt4.WriteTicks("EURUSD", DAY, 1);
             MainWindow main = mt4.StartSimulation();

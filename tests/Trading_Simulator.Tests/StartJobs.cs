@@ -12,7 +12,7 @@ namespace Trading_Simulator.Tests
     public class StartJobs
     {
         [Fact]
-        public void StartFromMt4AndConnect()
+        public void Job01_StartFromMt4AndConnect()
         {
             using (Mt4 mt4 = new Mt4())
             {
@@ -25,7 +25,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void LicenceAgreementAcceptedIsSaved()
+        public void Job02_LicenceAgreementAcceptedIsSaved()
         {
             using (Mt4 mt4 = new Mt4(licenseAccepted: false, connect: false))
             {
@@ -39,7 +39,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void LoginWithoutVerifiedReplyStaysInDemo()
+        public void Job03_LoginWithoutVerifiedReplyStaysInDemo()
         {
             using (Mt4 mt4 = new Mt4(connect: false))
             {
@@ -65,7 +65,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void LoadSimulationIsRefusedInDemo()
+        public void Job11_LoadSimulationIsRefusedInDemo()
         {
             using (Mt4 mt4 = new Mt4())
             {

@@ -49,7 +49,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void OpenOrdersGridFiltersClosesAndDeletes()
+        public void Job24_OpenOrdersGridFiltersClosesAndDeletes()
         {
             Order first = sim.OpenMarketOrder(OrderType.BUY, 10, 0, 0);
             sim.OpenMarketOrder(OrderType.SELL, 20, 0, 0);
@@ -76,7 +76,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void StopLossTakeProfitBreakEvenAndTrailingPerOrder()
+        public void Job25_StopLossTakeProfitBreakEvenAndTrailingPerOrder()
         {
             Order order = sim.OpenMarketOrder(OrderType.BUY, 10, 0, 0);
             UI.Expect<AddSlTpWindow>(w =>
@@ -120,7 +120,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void ModifyAnOrderVisually()
+        public void Job26_ModifyAnOrderVisually()
         {
             Order order = sim.PlacePendingOrder(OrderType.BUYLIMIT, 109800, 10, 109600, 110200);
             UI.Expect<ModifyWindow>(w =>
@@ -134,7 +134,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void OcoGroupDeletesTheOtherOrderWhenOneFills()
+        public void Job27_OcoGroupDeletesTheOtherOrderWhenOneFills()
         {
             Order up = sim.PlacePendingOrder(OrderType.BUYSTOP, 110030, 10, 0, 0);
             Order down = sim.PlacePendingOrder(OrderType.SELLSTOP, 109900, 10, 0, 0);
@@ -148,7 +148,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void PartialCloseLinksTheTickets()
+        public void Job28_PartialCloseLinksTheTickets()
         {
             Order order = sim.OpenMarketOrder(OrderType.BUY, 100, 0, 0);
             UI.Expect<PartialCloseWindow>(w =>
@@ -165,7 +165,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void CommentAnOrderAndAClosedTrade()
+        public void Job29_CommentAnOrderAndAClosedTrade()
         {
             Order order = sim.OpenMarketOrder(OrderType.BUY, 10, 0, 0);
             UI.Expect<CommentWindow>(w =>
@@ -188,7 +188,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void HistoryTradesAndStatisticsExportToExcel()
+        public void Job30_HistoryTradesAndStatisticsExportToExcel()
         {
             sim.OpenMarketOrder(OrderType.BUY, 150, 0, 0);
             sim.CloseAllMarketOrders();
@@ -226,7 +226,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void GraphShowsBalanceEquityAndSizePerTrade()
+        public void Job31_GraphShowsBalanceEquityAndSizePerTrade()
         {
             sim.OpenMarketOrder(OrderType.BUY, 30, 0, 0);
             sim.CloseAllMarketOrders();
@@ -239,7 +239,7 @@ namespace Trading_Simulator.Tests
         }
 
         [Fact]
-        public void HistoricalTradesOnMt4Charts()
+        public void Job32_HistoricalTradesOnMt4Charts()
         {
             UI.Get<CheckBox>(list, "tradesOnChartBox").Checked = false;
             mt4.WaitFor("REFRESH showHistory=0");
