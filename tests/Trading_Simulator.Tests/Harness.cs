@@ -23,7 +23,8 @@ namespace Trading_Simulator.Tests
         static readonly Queue<KeyValuePair<Func<Form, bool>, Action<Form>>> answers = new Queue<KeyValuePair<Func<Form, bool>, Action<Form>>>();
 
         /// <summary>
-        /// Exceptions thrown by answers; Mt4.Dispose rethrows the first.
+        /// Exceptions thrown by answers and event handlers, and dialogs left unanswered; Mt4.Dispose
+        /// throws them.
         /// </summary>
         public static readonly List<Exception> Failures = new List<Exception>();
 
@@ -33,18 +34,6 @@ namespace Trading_Simulator.Tests
             {
                 FieldInfo f = t.GetField(name, ALL);
                 if (f != null) return (T)f.GetValue(o);
-                PropertyInfo p = t.GetProperty(name, ALL);
-                if (p != null) return (T)p.GetValue(o);
-            }
-            throw new MissingMemberException(o.GetType().Name, name);
-        }
-
-        public static void Set(object o, string name, object value)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, ALL);
-                if (f != null) { f.SetValue(o, value); return; }
             }
             throw new MissingMemberException(o.GetType().Name, name);
         }
@@ -112,11 +101,6 @@ namespace Trading_Simulator.Tests
         }
 
         /// <summary>
-        /// Each answer has its own timer, as a timer does not tick while its own handler runs, and
-        /// is taken off the queue before it runs, so an answer that opens another dialog lets the
-        /// next answer handle that one.
-        /// </summary>
-        /// <summary>
         /// Answers the next folder dialog of the given FolderBrowserDialog with the path.
         /// </summary>
         public static void ExpectFolder(FolderBrowserDialog dialog, string path)
@@ -128,6 +112,11 @@ namespace Trading_Simulator.Tests
             });
         }
 
+        /// <summary>
+        /// Each answer has its own timer, as a timer does not tick while its own handler runs, and
+        /// is taken off the queue before it runs, so an answer that opens another dialog lets the
+        /// next answer handle that one.
+        /// </summary>
         static void Enqueue(Func<Form, bool> match, Action<Form> answer)
         {
             Watch();
@@ -258,6 +247,7 @@ namespace Trading_Simulator.Tests
         public readonly Mt4Terminal.Mt4Terminal Terminal;
         public StartingWindow Window;
         readonly StringWriter log = new StringWriter();
+        readonly TextWriter output;
         readonly TextWriter console = Console.Out;
         NamedPipeClientStream client;
         Thread serving;
@@ -268,7 +258,8 @@ namespace Trading_Simulator.Tests
             HistoryFolder = Path.Combine(Folder, "history");
             TemplatesFolder = Path.Combine(Folder, "templates");
             Terminal = new Mt4Terminal.Mt4Terminal(HistoryFolder, TemplatesFolder);
-            Console.SetOut(TextWriter.Synchronized(log));
+            output = TextWriter.Synchronized(log);
+            Console.SetOut(output);
             Simulation sim = Simulation.Instance;
             sim.globalSettings.pipeName = "simtest" + Guid.NewGuid().ToString("N").Substring(0, 8);
             sim.globalSettings.accountNumber = 12345;
@@ -276,7 +267,6 @@ namespace Trading_Simulator.Tests
             sim.globalSettings.dataFolder = DataFolder;
             sim.globalSettings.myVersion = 1.6;
             sim.globalSettings.isDemo = true;
-            Assert.True(sim.globalSettings.isDemo);
             if (connect)
             {
                 UI.Expect<LoginWindow>(w => UI.Click(w, "demoBtn_Click"));
@@ -302,7 +292,13 @@ namespace Trading_Simulator.Tests
 
         public string Log
         {
-            get { return log.ToString(); }
+            get
+            {
+                lock (output)
+                {
+                    return log.ToString();
+                }
+            }
         }
 
         /// <summary>
@@ -314,12 +310,12 @@ namespace Trading_Simulator.Tests
         }
 
         /// <summary>
-        /// A tick file of the provider in the data folder: one tick every 10 s for two hours each
-        /// day, the bid going up and down 40 points, the ask 10 points above.
+        /// A Dukascopy tick file in the data folder: one tick every 10 s for two hours each day,
+        /// the bid going up and down 40 points, the ask 10 points above.
         /// </summary>
-        public string WriteTicks(string symbol, int firstDay, int days, TICK_PROVIDER provider = TICK_PROVIDER.Dukascopy)
+        public void WriteTicks(string symbol, int firstDay, int days)
         {
-            string path = Path.Combine(DataFolder, TickFileUtils.SymbolToFileName(symbol, provider));
+            string path = Path.Combine(DataFolder, TickFileUtils.SymbolToFileName(symbol, TICK_PROVIDER.Dukascopy));
             TickFileBuilder builder = new TickFileBuilder(path, 5, false);
             builder.Create();
             for (int day = firstDay; day < firstDay + days; day++)
@@ -327,7 +323,6 @@ namespace Trading_Simulator.Tests
                 builder.AddDay(Enumerable.Range(0, 720).Select(i => new Tick(Bid(i), Bid(i) + 10, day * Utils.DAY_SECONDS + i * 10, 0)).ToList());
             }
             builder.Close();
-            return path;
         }
 
         public static int Bid(int i)
