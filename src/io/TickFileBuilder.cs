@@ -123,7 +123,7 @@ namespace Trading_Simulator.io
         /// two bits, bid and ask codes in the next three each) plus the absolute values whose code
         /// says so, in the order time, bid, ask.
         /// </summary>
-        public static byte[] Encode(List<Tick> ticks)
+        private static byte[] Encode(List<Tick> ticks)
         {
             using (MemoryStream ms = new MemoryStream(ticks.Count * 2))
             {
