@@ -91,10 +91,7 @@ namespace Trading_Simulator.io
         {
             try
             {
-                using (BinaryReader reader = new BinaryReader(File.OpenRead(file)))
-                {
-                    return TickFileHeader.ReadHeader(reader).firstDay > 0;
-                }
+                return new TickFileReader(file).ReadOnlyHeader().firstDay > 0;
             }
             catch (Exception e)
             {

@@ -315,7 +315,11 @@ namespace Trading_Simulator.Tests
         /// </summary>
         public void WriteTicks(string symbol, int firstDay, int days)
         {
-            string path = Path.Combine(DataFolder, TickFileUtils.SymbolToFileName(symbol, TICK_PROVIDER.Dukascopy));
+            WriteTickFile(Path.Combine(DataFolder, TickFileUtils.SymbolToFileName(symbol, TICK_PROVIDER.Dukascopy)), firstDay, days);
+        }
+
+        public static void WriteTickFile(string path, int firstDay, int days)
+        {
             TickFileBuilder builder = new TickFileBuilder(path, 5, false);
             builder.Create();
             for (int day = firstDay; day < firstDay + days; day++)
@@ -325,7 +329,7 @@ namespace Trading_Simulator.Tests
             builder.Close();
         }
 
-        public static int Bid(int i)
+        static int Bid(int i)
         {
             return 110000 + 2 * (i % 40 < 20 ? i % 40 : 40 - i % 40);
         }

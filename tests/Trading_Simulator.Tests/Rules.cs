@@ -182,13 +182,7 @@ namespace Trading_Simulator.Tests
         public void RewindReplaysTheUserActionsUpToTheTarget()
         {
             string file = Path.Combine(folder, "EURUSD_Dukascopy.ctf");
-            TickFileBuilder builder = new TickFileBuilder(file, 5, false);
-            builder.Create();
-            for (int day = DAY; day < DAY + 2; day++)
-            {
-                builder.AddDay(Enumerable.Range(0, 720).Select(i => new Tick(Mt4.Bid(i), Mt4.Bid(i) + 10, day * Utils.DAY_SECONDS + i * 10, 0)).ToList());
-            }
-            builder.Close();
+            Mt4.WriteTickFile(file, DAY, 2);
             sim.Preset(new SimulationSettings { symbol = "EURUSD", accountCurrency = "USD", tickDataFile = file, startingDay = DAY, simulationStartedOnVersion = 1.6 });
             TickFileReader reader = new TickFileReader(file);
             reader.Open();
