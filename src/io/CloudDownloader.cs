@@ -86,9 +86,11 @@ namespace Trading_Simulator.io {
                     worker.ReportProgress(0, new MyProgress(args.row, (double)(d - targetFirstD) / (double)targetLength * 100, "Downloading"));
 
                     long first = dayOffsets[d];
-                    // long.MaxValue requests through the end of the file when the block reaches
-                    // past the last remote day. last below first means the block holds no bytes.
-                    long last = (d + DAYS_PER_DOWNLOAD > remoteHeader.lastDay ? long.MaxValue : dayOffsets[d + DAYS_PER_DOWNLOAD] - 1);
+                    // The block holds the days before next, so no day after targetLastD. long.MaxValue
+                    // requests through the end of the file when next is past the last remote day.
+                    // last below first means the block holds no bytes.
+                    int next = Math.Min(d + DAYS_PER_DOWNLOAD, targetLastD + 1);
+                    long last = (next > remoteHeader.lastDay ? long.MaxValue : dayOffsets[next] - 1);
 
                     byte[] bytes;
                     if (last >= first) {
@@ -98,7 +100,7 @@ namespace Trading_Simulator.io {
                     }
 
                     if (bytes != null && !worker.CancellationPending) {
-                        for (int day = d; day < d + DAYS_PER_DOWNLOAD && day <= remoteHeader.lastDay; day++) {
+                        for (int day = d; day < next; day++) {
                             long dayFrom = dayOffsets[day] - dayOffsets[d];
                             // dayFrom is relative to the block start. Each day's length is the gap
                             // to the next offset, and the last remote day takes the rest of the

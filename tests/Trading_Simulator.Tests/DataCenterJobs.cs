@@ -85,10 +85,10 @@ namespace Trading_Simulator.Tests
             WaitForDownload();
             Assert.Equal(Range(today - 400, today - 10), Cell(0, 2));
 
-            cloud.HasDays("EURUSD", today - 400, today - 3);
+            cloud.HasDays("EURUSD", today - 400, today);
             UI.Call(window, "HandleUpdateOrStop", 0);
             WaitForDownload();
-            Assert.Equal(Range(today - 400, today - 3), Cell(0, 2));
+            Assert.Equal(Range(today - 400, today - 1), Cell(0, 2));
 
             UI.ExpectMessage(DialogResult.Yes);
             UI.Call(window, "HandleClear", 0);
