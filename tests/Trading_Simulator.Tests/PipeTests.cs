@@ -41,6 +41,7 @@ namespace Trading_Simulator.Tests
                 {
                     Application.DoEvents();
                 }
+                connecting.Wait();
                 Assert.True(server.IsConnected());
 
                 WriteInt(client, 0);
