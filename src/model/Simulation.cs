@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Trading_Simulator.exception;
@@ -384,12 +385,12 @@ namespace Trading_Simulator.model {
 			var ord = new Order();
 			ord.lots = lots;
 			ord.openPrice = price;
+			ord.type = type;
 			ord.closePrice = (ord.IsLong ? lastTick.Ask : lastTick.Bid);
 			ord.openTime = lastTick.Time;
 			ord.stopLoss = sl;
 			ord.takeProfit = tp;
 			ord.ticket = NextTicket();
-			ord.type = type;
 			pendingOrders.Add(ord);
 			Operation op = new Operation(ord, OperationType.PLACE_PENDING);
 			// user action
@@ -633,7 +634,7 @@ namespace Trading_Simulator.model {
 
 		public void CloseLosers() {
 			for (int i = marketOrders.Count - 1; i >= 0; i--) {
-				if (marketOrders[i].GetProfit() < 0.001) {
+				if (marketOrders[i].GetProfit() < -0.001) {
 					CloseMarketOrder(marketOrders[i], OperationType.CLOSE_MARKET);
 				}
 			}
@@ -725,15 +726,14 @@ namespace Trading_Simulator.model {
 				string path = templatePaths[i];
 				int chartId = resp.chartIds[i];
 				if (File.Exists(path)) {
-					try {
-						var bytes = File.ReadAllBytes(path);
-						using (var memoryStream = new MemoryStream()) {
-							using (var gzipStream = new GZipStream(memoryStream, CompressionLevel.Fastest)) {
-								gzipStream.Write(bytes, 0, bytes.Length);
-							}
-							settings.AddChartTemplate(chartId, memoryStream.ToArray());
+					// A template that cannot be read fails the save and stays in place.
+					var bytes = File.ReadAllBytes(path);
+					using (var memoryStream = new MemoryStream()) {
+						using (var gzipStream = new GZipStream(memoryStream, CompressionLevel.Fastest)) {
+							gzipStream.Write(bytes, 0, bytes.Length);
 						}
-					} catch { }
+						settings.AddChartTemplate(chartId, memoryStream.ToArray());
+					}
 					try {
 						File.Delete(path);
 					} catch { }
@@ -773,6 +773,7 @@ namespace Trading_Simulator.model {
 		public void Load(string file) {
 			// actual file
 			BinaryFormatter bf = new BinaryFormatter();
+			bf.Binder = new SaveFileBinder();
 			using (var fs = File.OpenRead(file)) {
 				account = bf.Deserialize(fs) as Account;
 				statistics = bf.Deserialize(fs) as Statistics;
@@ -851,6 +852,7 @@ namespace Trading_Simulator.model {
 		// days = epoch sec / Utils.DAY_SECONDS
 		private void LoadDailySave(int days) {
 			BinaryFormatter bf = new BinaryFormatter();
+			bf.Binder = new SaveFileBinder();	// daily saves come from the loaded file, too
 			using (MemoryStream memstream = new MemoryStream(dailySaves[days], false)) {
 				using (var zipStream = new GZipStream(memstream, CompressionMode.Decompress)) {
 					account = bf.Deserialize(zipStream) as Account;
@@ -919,6 +921,32 @@ namespace Trading_Simulator.model {
 			mainWin.StopTimer(); // stop timer, it may be ran from game (!)
 			new LoadingWindow("Preparing charts... ", mainWin).ShowDialog(mainWin);
 			mainWin.StartTimer();
+		}
+
+		// A save holds only the simulation's own types and the framework's values, arrays, lists
+		// and dictionaries in them; any other type named in a file is refused, not created.
+		private sealed class SaveFileBinder : SerializationBinder {
+			private static readonly string[] FRAMEWORK_GENERICS = { "System.Collections.Generic.List`1", "System.Collections.Generic.Dictionary`2",
+				"System.Collections.Generic.KeyValuePair`2", "System.Collections.Generic.GenericEqualityComparer`1" };
+
+			public override Type BindToType(string assemblyName, string typeName) {
+				Type type = Type.GetType(typeName + ", " + assemblyName);
+				if (type == null || !IsSaveType(type)) {
+					throw new SerializationException("Not a simulation save: it holds " + typeName);
+				}
+				return type;
+			}
+
+			private static bool IsSaveType(Type type) {
+				if (type.IsArray) {
+					return IsSaveType(type.GetElementType());
+				}
+				if (type.IsGenericType) {
+					return type.Assembly == typeof(object).Assembly && FRAMEWORK_GENERICS.Contains(type.GetGenericTypeDefinition().FullName)
+						&& type.GetGenericArguments().All(IsSaveType);
+				}
+				return type.Assembly == typeof(Simulation).Assembly || type.IsPrimitive || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime);
+			}
 		}
 	}
 }

@@ -179,8 +179,8 @@ namespace Trading_Simulator.model
                         }
                     }
 
-                    // Profit above 0.0001 is a win; anything below it, break-even included, takes
-                    // the loss branch, so the final else is never reached.
+                    // Profit above 0.0001 is a win and below -0.0001 a loss; a break-even trade
+                    // takes the final else, which ends any streak.
                     if (profit > 0.0001)
                     {
                         grossProfit = Math.Round(grossProfit + profit, 2);
@@ -217,7 +217,7 @@ namespace Trading_Simulator.model
                             maxConsecutiveProfit = curConsecutivePL;
                         }
                     }
-                    else if (profit < 0.0001)
+                    else if (profit < -0.0001)
                     {
                         grossLoss = Math.Round(grossLoss + profit, 2);
                         sumLosses = Math.Round(sumLosses + profit, 2);
