@@ -294,6 +294,7 @@ namespace Trading_Simulator
                                       };
                     tickDataWorker.RunWorkerAsync(currentDownload);
                 }
+                dlg.Dispose();
             }
             else
             {
@@ -654,6 +655,7 @@ namespace Trading_Simulator
             MultiDownloadWindow dlg = new MultiDownloadWindow(providerInfo, paramsList);
             // The dialog is modal, so buttons are enabled again only after it closes.
             dlg.ShowDialog(this);
+            dlg.Dispose();
 
             ScanDataFolder();
         }
@@ -714,9 +716,11 @@ namespace Trading_Simulator
 
                 MultiDownloadWindow mdlg = new MultiDownloadWindow(providerInfo, paramsList);
                 mdlg.ShowDialog(this);
+                mdlg.Dispose();
 
                 ScanDataFolder();
             }
+            dlg.Dispose();
         }
 
         private void clearSelBtn_Click(object sender, EventArgs e)

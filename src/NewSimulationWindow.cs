@@ -520,7 +520,7 @@ namespace Trading_Simulator
         {
             startTimePicker.Enabled = enabled;
             lastDayCheckbox.Enabled = enabled;
-            endTimePicker.Enabled = (lastDayCheckbox.Checked);
+            endTimePicker.Enabled = enabled && lastDayCheckbox.Checked;
             balanceBox.Enabled = enabled;
             currencyBox.Enabled = enabled;
             pipSizeBox.Enabled = enabled;
@@ -786,7 +786,7 @@ namespace Trading_Simulator
 
         private int SymbolInfoComparison(SymbolInfo info1, SymbolInfo info2)
         {
-            return info1.symbol.CompareTo(info2.symbol);
+            return string.Compare(info1.symbol, info2.symbol);
         }
 
         /// <summary>

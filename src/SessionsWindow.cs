@@ -140,8 +140,10 @@ namespace Trading_Simulator
                 float currentTimeF = (currentTime % Utils.DAY_SECONDS) / (float)Utils.DAY_SECONDS * 24.0f;
                 string textTime = Utils.FromUnixTime(currentTime).ToString("ddd, HH:mm:ss", Simulation.Instance.globalSettings.cultureInfo);
                 // The line runs from 25 to 151, beyond the box (35 to 131) at both ends.
-                g.DrawLine(new Pen(markerColor, 2.0f), ScaleX(boxX + dx * currentTimeF), ScaleY(25), ScaleX(boxX + dx * currentTimeF), ScaleY(25 + nSessions * 24 + 30));
-                g.DrawString(textTime, font, new SolidBrush(markerColor), ScaleX(boxX + dx * currentTimeF), ScaleY(10), sf2);
+                using (Pen markerPen = new Pen(markerColor, 2.0f))
+                    g.DrawLine(markerPen, ScaleX(boxX + dx * currentTimeF), ScaleY(25), ScaleX(boxX + dx * currentTimeF), ScaleY(25 + nSessions * 24 + 30));
+                using (Brush markerBrush = new SolidBrush(markerColor))
+                    g.DrawString(textTime, font, markerBrush, ScaleX(boxX + dx * currentTimeF), ScaleY(10), sf2);
             }
         }
         private void DrawSession(Graphics g, int yPos, Color col, float fromHour, float toHour, string name)
@@ -166,6 +168,7 @@ namespace Trading_Simulator
                 if (mod < toHour * 3600 || mod >= fromHour * 3600) isInProgress = true;
             }
             g.DrawString(name, isInProgress ? boldUnderlineFont : font, isInProgress ? solidGreenBrush : solidBlackBrush, new Rectangle(ScaleX(textX), ScaleY(boxY + yPos * 24), ScaleX(textBoxWidth), ScaleY(24)), sf1);
+            brush.Dispose();
         }
 
         // ---------- functions to scale drawings to current display dpi ----------

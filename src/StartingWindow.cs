@@ -329,6 +329,9 @@ namespace Trading_Simulator
 							}
 							else
 							{
+								tfr.Close();
+								mainWin.Dispose();
+								Simulation.Instance.mainWin = mainWin = null;
 								MessageBox.Show(this, "Selected time range appears to be empty. Cannot start the simulation.");
 							}
 						}
@@ -406,6 +409,7 @@ namespace Trading_Simulator
 							// its index within that second.
 							if(!tfr.MoveToExactTime(s.LastTick.Time, s.LastTick.TickInSecond))
 							{
+								tfr.Close();
 								MessageBox.Show(this, "Data file does not contain required time range! \nUnable to load "+s.settings.symbol+" simulation saved on "+Utils.FromUnixTime(s.LastTick.Time).ToString("dd/MM/yyyy", s.globalSettings.cultureInfo));
 							}
 							else

@@ -481,6 +481,7 @@ namespace Trading_Simulator
                 this.chart.Series["equity"].Points.Add(
                     new System.Windows.Forms.DataVisualization.Charting.DataPoint(0, (double)sim.settings.startingBalance));
                 this.chart.Series["lots"].Points.Add(new System.Windows.Forms.DataVisualization.Charting.DataPoint(0, 0));
+                chart.Series.ResumeUpdates();
                 needRefreshGraphs = true;
             }
 
@@ -502,6 +503,7 @@ namespace Trading_Simulator
                     chart.Series["equity"].Points.RemoveAt(i);
                     chart.Series["lots"].Points.RemoveAt(i);
                 }
+                chart.Series.ResumeUpdates();
                 nPoints = nClosed + 1;
             }
             // check if need to add trades
@@ -553,6 +555,7 @@ namespace Trading_Simulator
                     chart.ChartAreas[0].AxisX.Maximum = nClosed + 1;
                     chart.ChartAreas[1].AxisX.Maximum = nClosed + 1;
                 }
+                chart.Series.ResumeUpdates();
             }
             if (needRefreshGraphs)
             {

@@ -369,6 +369,7 @@ namespace Trading_Simulator
             // Stops the chart from drawing the lines and calling LinesMoved after the dialog is
             // gone.
             UnregisterListener();
+            changeDefaultsWin.Dispose();
         }
 
         private Boolean IsMarket()

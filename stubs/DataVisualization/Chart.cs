@@ -115,6 +115,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         }
 
         public void SuspendUpdates() { }
+
+        public void ResumeUpdates() { }
     }
 
     public class ChartArea
