@@ -34,9 +34,9 @@ namespace Trading_Simulator.io
             {
                 try
                 {
+                    WebClient localWebClient = new WebClientEx(from, to);
                     try
                     {
-                        WebClient localWebClient = new WebClientEx(from, to);
                         Task<byte[]> task = localWebClient.DownloadDataTaskAsync(url);
                         // Polls every TASK_WAIT_MS so a cancel request is noticed while the
                         // request is still running.
@@ -62,6 +62,10 @@ namespace Trading_Simulator.io
                             throw exception.InnerException;
                         }
                         throw;
+                    }
+                    finally
+                    {
+                        localWebClient.Dispose();
                     }
                 }
                 catch (WebException exception2)
@@ -100,9 +104,9 @@ namespace Trading_Simulator.io
             {
                 try
                 {
+                    WebClient localWebClient = new WebClientEx(-1L, -1L);
                     try
                     {
-                        WebClient localWebClient = new WebClientEx(-1L, -1L);
                         Task<string> task = localWebClient.DownloadStringTaskAsync(url);
                         while (!task.Wait(TASK_WAIT_MS))
                         {
@@ -124,6 +128,10 @@ namespace Trading_Simulator.io
                             throw exception.InnerException;
                         }
                         throw;
+                    }
+                    finally
+                    {
+                        localWebClient.Dispose();
                     }
                 }
                 catch (WebException exception3)

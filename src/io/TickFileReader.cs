@@ -530,6 +530,9 @@ namespace Trading_Simulator.io
                     tasks[k].Wait();
                     tickCounts[k] = tasks[k].Result;
                 }
+                // A shorter last batch leaves the previous batch's days in the slots after its
+                // own; a zero count keeps the charts from reading them again.
+                Array.Clear(tickCounts, daysInBatch, threadsCount - daysInBatch);
                 for (int m = 0; m < count; m++)
                 {
                     Chart myChart = charts[m];
