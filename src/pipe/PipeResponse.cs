@@ -18,16 +18,18 @@ namespace Trading_Simulator.pipe
             server = srv;
         }
         
+        /// <summary>
+        /// A short read, when the pipe is closed or broken, gives 0 (an empty string below), not
+        /// the old bytes of the buffer.
+        /// </summary>
         protected int ReadInt()
         {
-            server.Receive(bytes, 4);
-            return BitConverter.ToInt32(bytes, 0);
+            return server.Receive(bytes, 4) == 4 ? BitConverter.ToInt32(bytes, 0) : 0;
         }
         
         protected double ReadDouble()
         {
-            server.Receive(bytes, 8);
-            return BitConverter.ToDouble(bytes, 0);
+            return server.Receive(bytes, 8) == 8 ? BitConverter.ToDouble(bytes, 0) : 0.0;
         }
         
         /// <summary>
@@ -37,8 +39,7 @@ namespace Trading_Simulator.pipe
         protected string ReadString()
         {
             int size = ReadInt();
-            server.Receive(bytes, size);
-            return Encoding.Unicode.GetString(bytes, 0, size-2);
+            return size >= 2 && server.Receive(bytes, size) == size ? Encoding.Unicode.GetString(bytes, 0, size-2) : "";
         }
     }
 }
