@@ -1103,6 +1103,7 @@ namespace Trading_Simulator
                         VisualOrderWindow win = new VisualOrderWindow(this, OrderType.BUY, SelectedTradeSizeMode(), lotsBox.Value);
                         win.ShowDialog(this);
                         newOrder = win.NewOrder;
+                        win.Dispose();
                         ShowAll();
                         ResumeBySystem();
                     }                    
@@ -1147,6 +1148,7 @@ namespace Trading_Simulator
                         VisualOrderWindow win = new VisualOrderWindow(this, OrderType.SELL, SelectedTradeSizeMode(), lotsBox.Value);
                         win.ShowDialog(this);
                         newOrder = win.NewOrder;
+                        win.Dispose();
                         ShowAll();
                         ResumeBySystem();
                     }
@@ -1190,6 +1192,7 @@ namespace Trading_Simulator
                         VisualOrderWindow win = new VisualOrderWindow(this, OrderType.BUYSTOP, SelectedTradeSizeMode(), lotsBox.Value);
                         win.ShowDialog(this);
                         newOrder = win.NewOrder;
+                        win.Dispose();
                         ShowAll();
                         ResumeBySystem();
                     }
@@ -1232,6 +1235,7 @@ namespace Trading_Simulator
                         VisualOrderWindow win = new VisualOrderWindow(this, OrderType.BUYLIMIT, SelectedTradeSizeMode(), lotsBox.Value);
                         win.ShowDialog(this);
                         newOrder = win.NewOrder;
+                        win.Dispose();
                         ShowAll();
                         ResumeBySystem();
                     }
@@ -1274,6 +1278,7 @@ namespace Trading_Simulator
                         VisualOrderWindow win = new VisualOrderWindow(this, OrderType.SELLSTOP, SelectedTradeSizeMode(), lotsBox.Value);
                         win.ShowDialog(this);
                         newOrder = win.NewOrder;
+                        win.Dispose();
                         ShowAll();
                         ResumeBySystem();
                     }
@@ -1316,6 +1321,7 @@ namespace Trading_Simulator
                         VisualOrderWindow win = new VisualOrderWindow(this, OrderType.SELLLIMIT, SelectedTradeSizeMode(), lotsBox.Value);
                         win.ShowDialog(this);
                         newOrder = win.NewOrder;
+                        win.Dispose();
                         ShowAll();
                         ResumeBySystem();
                     }
