@@ -13,7 +13,7 @@ namespace Trading_Simulator
     public partial class DataWindow : MyFormBase
     {
         private Simulation sim;
-        private CloudDownloader2 downloader = new CloudDownloader2();
+        private CloudDownloader downloader = new CloudDownloader();
         private TICK_PROVIDER provider;
 
         // Downloaded information
@@ -570,7 +570,7 @@ namespace Trading_Simulator
             }
             catch
             {
-                string file = CloudDownloader2.FullEventsFilePath();
+                string file = CloudDownloader.FullEventsFilePath();
                 string msg = "Could not delete file: " + file;
                 MessageBox.Show(this, msg);
             }

@@ -152,7 +152,7 @@ namespace Trading_Simulator
             {
                 try
                 {
-                    events = CloudDownloader2.LoadEventsFromFile(true);
+                    events = CloudDownloader.LoadEventsFromFile(true);
                     calendarWindow.SetEvents(events);
                     newsState = NEWS_STATE.NEWS_AVAILABLE;                    
                 }

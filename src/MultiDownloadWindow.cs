@@ -29,7 +29,7 @@ namespace Trading_Simulator
         private System.Windows.Forms.Button stopBtn;
         private System.ComponentModel.BackgroundWorker downloadWorker;
 
-        private CloudDownloader2 downloader = new CloudDownloader2();
+        private CloudDownloader downloader = new CloudDownloader();
 
         public MultiDownloadWindow(IProviderInfo info, List<DownloadParams> parList)
         {

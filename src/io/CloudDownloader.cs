@@ -12,16 +12,11 @@ using Trading_Simulator.exception;
 using System.Web;
 
 namespace Trading_Simulator.io {
-    public class CloudDownloader {
-        public CloudDownloader() {
-        }
-    }
-  
     /// <summary>
     /// Asks SCRIPT_URL, or the download address of the settings, for a signed link per file, then
     /// downloads from that link.
     /// </summary>
-    class CloudDownloader2 {
+    public class CloudDownloader {
         private WebClient webClient = new WebClient();
         private static readonly string SCRIPT_URL = "https://downloads.example/get-signed-url.php";
         public  static readonly string FF_FILENAME = "simulator_ff_events.bin";
@@ -29,13 +24,16 @@ namespace Trading_Simulator.io {
         private const long FIRST_PART_LAST_BYTE = 240063;
         private const int DAYS_PER_DOWNLOAD = 20;
 
+        public CloudDownloader() {
+        }
+
         /// <summary>
         /// The downloader first gets a signed url from server, then downloads the data in parts. Does not check local or remote file modification time.
         /// </summary>
         public DOWNLOAD_RESULT DownloadTickData(DownloadParams args, BackgroundWorker worker) {
             // The finally block always runs TryRemoveBrokenFile then Close, including on the early
             // returns made before the file is created or opened.
-            var kitBuilderChecker = new TickFileBuilder(args.tickFilePath, args.digits, true);
+            var builder = new TickFileBuilder(args.tickFilePath, args.digits, true);
             try {
                 var utcNow = DateTime.UtcNow;
                 // Day number of yesterday in UTC.
@@ -76,14 +74,14 @@ namespace Trading_Simulator.io {
                 }
 
                 if (args.update) {
-                    kitBuilderChecker.OpenForUpdate();
+                    builder.OpenForUpdate();
                 } else {
-                    kitBuilderChecker.Create();
+                    builder.Create();
                 }
 
                 // One request per DAYS_PER_DOWNLOAD days; each block is then split by day offsets.
                 for (int d = targetFirstD; d <= targetLastD; d += DAYS_PER_DOWNLOAD) {
-                    worker.ReportProgress(0, new MyProgress(args.row, (double)(d - targetFirstD) / (double)targetLength * 100, "Downloading"));
+                    worker.ReportProgress(0, new MyProgress(args.row, (double)(d - targetFirstD) / targetLength * 100, "Downloading"));
 
                     long first = dayOffsets[d];
                     // The block holds the days before next, so no day after targetLastD. long.MaxValue
@@ -106,11 +104,11 @@ namespace Trading_Simulator.io {
                             // to the next offset, and the last remote day takes the rest of the
                             // buffer, so equal offsets give an empty day.
                             long dayLength = ((day + 1) <= remoteHeader.lastDay) ? dayOffsets[day + 1] - dayOffsets[day] : bytes.Length - dayFrom;
-                            byte[] dayByteDatas = new byte[dayLength];
+                            byte[] dayBytes = new byte[dayLength];
                             if (dayLength > 0) {
-                                Array.Copy(bytes, dayFrom, dayByteDatas, 0, dayLength);
+                                Array.Copy(bytes, dayFrom, dayBytes, 0, dayLength);
                             }
-                            kitBuilderChecker.AddDay(dayByteDatas, day);
+                            builder.AddDay(dayBytes, day);
                         }
                         bytes = null;
                         // Frees the block buffer before the next request.
@@ -125,9 +123,9 @@ namespace Trading_Simulator.io {
                 Utils.AddLog(e.ToString());
                 throw;
             } finally {
-                if (kitBuilderChecker != null) {
-                    kitBuilderChecker.TryRemoveBrokenFile();
-                    kitBuilderChecker.Close();
+                if (builder != null) {
+                    builder.TryRemoveBrokenFile();
+                    builder.Close();
                 }
             }
         }
@@ -157,24 +155,24 @@ namespace Trading_Simulator.io {
         /// The day range is read only to reach the count.
         /// </summary>
         public static List<EconomicEvent> LoadEventsFromFile(bool adjustTimeZone) {
-            var ffDataSet = new List<EconomicEvent>();
+            var events = new List<EconomicEvent>();
 
             using (BinaryReader br = new BinaryReader(File.OpenRead(FullEventsFilePath()))) {
                 var firstDay = br.ReadInt32();
                 var lastDay = br.ReadInt32();
 
                 int dataCount = br.ReadInt32();
-                ffDataSet.Capacity = dataCount;
+                events.Capacity = dataCount;
                 for (int i = 0; i < dataCount; i++) {
-                    var evDts = new EconomicEvent();
-                    evDts.Load(br);
+                    var evt = new EconomicEvent();
+                    evt.Load(br);
                     if (adjustTimeZone) {
-                        evDts.time = Utils.AdjustTimeZone(evDts.time);
+                        evt.time = Utils.AdjustTimeZone(evt.time);
                     }
-                    ffDataSet.Add(evDts);
+                    events.Add(evt);
                 }
             }
-            return ffDataSet;
+            return events;
         }
 
         public bool EventsFileExists() {

@@ -102,7 +102,7 @@ namespace Trading_Simulator.io {
         };
 
         /// <summary>
-        /// Earliest day number per symbol; CloudDownloader2 raises the remote first day to at least
+        /// Earliest day number per symbol; CloudDownloader raises the remote first day to at least
         /// this. DateToDayNumber takes day, month, year. The two literal entries are day numbers on
         /// the same scale.
         /// </summary>

@@ -42,7 +42,7 @@ namespace Trading_Simulator.model
         private static string settingsFileName = "simulator_settings.txt";
         public string dataFolder = null;
         /// <summary>
-        /// The cloud script that signs download links; null means CloudDownloader2's own address.
+        /// The cloud script that signs download links; null means CloudDownloader's own address.
         /// </summary>
         public string downloadUrl = null;
         public string userEmail = "";

@@ -60,7 +60,7 @@ namespace Trading_Simulator.Tests
             using (Cloud cloud = new Cloud())
             {
                 cloud.HasEvents("2022-01-08 01:00:00,USD,1,Payrolls,,,", "2022-01-08 03:00:00,EUR,2,Ifo,,,", "2022-01-08 04:00:00,JPY,3,Tankan,,,");
-                File.Copy(Path.Combine(cloud.Folder, "simulator_ff_events.bin"), CloudDownloader2.FullEventsFilePath());
+                File.Copy(Path.Combine(cloud.Folder, "simulator_ff_events.bin"), CloudDownloader.FullEventsFilePath());
             }
             MainWindow main = mt4.StartSimulation();
             mt4.WaitFor("SETTINGS digits=5 symbol=EURUSD pipSize=10 news=1");

@@ -133,7 +133,7 @@ namespace Trading_Simulator.Tests
 
             UI.Click(window, "clearBtn_Click");
             Assert.Equal("No events", UI.Get<Label>(window, "eventsLbl").Text);
-            Assert.False(File.Exists(CloudDownloader2.FullEventsFilePath()));
+            Assert.False(File.Exists(CloudDownloader.FullEventsFilePath()));
         }
     }
 }

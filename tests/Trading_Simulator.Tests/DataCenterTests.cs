@@ -10,7 +10,7 @@ using Xunit;
 namespace Trading_Simulator.Tests
 {
     /// <summary>
-    /// Downloads through the program's CloudDownloader2 from the cloud stand-in on this machine.
+    /// Downloads through the program's CloudDownloader from the cloud stand-in on this machine.
     /// </summary>
     public class DataCenterTests : IDisposable
     {
@@ -64,18 +64,18 @@ namespace Trading_Simulator.Tests
         public void DownloadThenUpdateAddsOnlyTheNewDays()
         {
             CloudHasDays(today - 40, today - 10);
-            Assert.Equal(DOWNLOAD_RESULT.OK, new CloudDownloader2().DownloadTickData(Params(today - 30, false), Worker()));
+            Assert.Equal(DOWNLOAD_RESULT.OK, new CloudDownloader().DownloadTickData(Params(today - 30, false), Worker()));
             List<Tick> downloaded = ReadAll();
             Assert.Equal(42, downloaded.Count);
             Assert.Equal((today - 30) * 86400 + 3600, downloaded[0].Time);
 
             CloudHasDays(today - 40, today - 5);
             TickFileHeader header = new TickFileReader(tickFile).ReadOnlyHeader();
-            Assert.Equal(DOWNLOAD_RESULT.OK, new CloudDownloader2().DownloadTickData(Params(header.lastDay + 1, true), Worker()));
+            Assert.Equal(DOWNLOAD_RESULT.OK, new CloudDownloader().DownloadTickData(Params(header.lastDay + 1, true), Worker()));
             List<Tick> updated = ReadAll();
             Assert.Equal(downloaded, updated.Take(42));
             Assert.Equal(Enumerable.Range(today - 30, 26).SelectMany(d => new[] { d * 86400 + 3600, d * 86400 + 3601 }), updated.Select(t => t.Time));
-            Assert.Equal(DOWNLOAD_RESULT.NO_NEW_DATA, new CloudDownloader2().DownloadTickData(Params(today - 4, true), Worker()));
+            Assert.Equal(DOWNLOAD_RESULT.NO_NEW_DATA, new CloudDownloader().DownloadTickData(Params(today - 4, true), Worker()));
         }
 
         [Fact]
@@ -84,15 +84,15 @@ namespace Trading_Simulator.Tests
             CloudHasDays(today - 60, today - 2);
             BackgroundWorker stopping = Worker();
             stopping.ProgressChanged += (s, e) => stopping.CancelAsync();
-            Assert.Equal(DOWNLOAD_RESULT.STOPPED, new CloudDownloader2().DownloadTickData(Params(today - 60, false), stopping));
+            Assert.Equal(DOWNLOAD_RESULT.STOPPED, new CloudDownloader().DownloadTickData(Params(today - 60, false), stopping));
             Assert.False(File.Exists(tickFile));
 
-            new CloudDownloader2().DownloadTickData(Params(today - 60, false), Worker());
+            new CloudDownloader().DownloadTickData(Params(today - 60, false), Worker());
             CloudHasDays(today - 60, today - 1);
             List<Tick> before = ReadAll();
             stopping = Worker();
             stopping.ProgressChanged += (s, e) => stopping.CancelAsync();
-            Assert.Equal(DOWNLOAD_RESULT.STOPPED, new CloudDownloader2().DownloadTickData(Params(today - 1, true), stopping));
+            Assert.Equal(DOWNLOAD_RESULT.STOPPED, new CloudDownloader().DownloadTickData(Params(today - 1, true), stopping));
             Assert.Equal(before, ReadAll());
         }
 
@@ -100,10 +100,10 @@ namespace Trading_Simulator.Tests
         public void CalendarDownloadIsReadBack()
         {
             cloud.HasEvents("2026-11-02 13:30:00,USD,1,Non-Farm Payrolls, change,210K,180K,150K", "2026-11-02 09:00:00,EUR,3,German Ifo,,95.1,");
-            CloudDownloader2 downloader = new CloudDownloader2();
+            CloudDownloader downloader = new CloudDownloader();
             downloader.DownloadEvents(Worker());
 
-            List<EconomicEvent> events = CloudDownloader2.LoadEventsFromFile(false);
+            List<EconomicEvent> events = CloudDownloader.LoadEventsFromFile(false);
             Assert.Equal(2, events.Count);
             Assert.Equal(new[] { "German Ifo", "Non-Farm Payrolls, change" }, events.Select(e => e.name));
             Assert.Equal(IMPACT.HIGH, events[1].impact);
