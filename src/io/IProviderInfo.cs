@@ -1,7 +1,5 @@
 namespace Trading_Simulator.io
 {
-    using System.Runtime.CompilerServices;
-
     /// <summary>
     /// Per-symbol facts supplied by a data provider; TrueFxInfo returns fixed values for most of
     /// them.

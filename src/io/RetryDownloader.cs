@@ -4,7 +4,6 @@ namespace Trading_Simulator.io
     using System.ComponentModel;
     using System.Linq;
     using System.Net;
-    using System.Runtime.CompilerServices;
     using System.Threading;
     using System.Threading.Tasks;
 
@@ -34,17 +33,17 @@ namespace Trading_Simulator.io
             {
                 try
                 {
-                    WebClient localWebClient = new WebClientEx(from, to);
+                    WebClient webClient = new WebClientEx(from, to);
                     try
                     {
-                        Task<byte[]> task = localWebClient.DownloadDataTaskAsync(url);
+                        Task<byte[]> task = webClient.DownloadDataTaskAsync(url);
                         // Polls every TASK_WAIT_MS so a cancel request is noticed while the
                         // request is still running.
                         while (!task.Wait(TASK_WAIT_MS))
                         {
                             if (worker.CancellationPending)
                             {
-                                localWebClient.CancelAsync();
+                                webClient.CancelAsync();
                                 return null;
                             }
                         }
@@ -65,14 +64,14 @@ namespace Trading_Simulator.io
                     }
                     finally
                     {
-                        localWebClient.Dispose();
+                        webClient.Dispose();
                     }
                 }
-                catch (WebException exception2)
+                catch (WebException exception)
                 {
-                    if (exception2.Status == WebExceptionStatus.ProtocolError)
+                    if (exception.Status == WebExceptionStatus.ProtocolError)
                     {
-                        HttpWebResponse response = exception2.Response as HttpWebResponse;
+                        HttpWebResponse response = exception.Response as HttpWebResponse;
                         // 416 means the requested range starts past the end of the file. It is
                         // returned as an empty array instead of being retried.
                         if ((response != null) && (response.StatusCode == HttpStatusCode.RequestedRangeNotSatisfiable))
@@ -85,7 +84,7 @@ namespace Trading_Simulator.io
                     Thread.Sleep(WEB_EXCEPTION_RETRY_MS);
                     if (!loggedException)
                     {
-                        Utils.AddLog(exception2.ToString());
+                        Utils.AddLog(exception.ToString());
                     }
                     loggedException = true;
                 }
@@ -104,15 +103,15 @@ namespace Trading_Simulator.io
             {
                 try
                 {
-                    WebClient localWebClient = new WebClientEx(-1L, -1L);
+                    WebClient webClient = new WebClientEx(-1L, -1L);
                     try
                     {
-                        Task<string> task = localWebClient.DownloadStringTaskAsync(url);
+                        Task<string> task = webClient.DownloadStringTaskAsync(url);
                         while (!task.Wait(TASK_WAIT_MS))
                         {
                             if (worker.CancellationPending)
                             {
-                                localWebClient.CancelAsync();
+                                webClient.CancelAsync();
                                 return null;
                             }
                         }
@@ -131,15 +130,15 @@ namespace Trading_Simulator.io
                     }
                     finally
                     {
-                        localWebClient.Dispose();
+                        webClient.Dispose();
                     }
                 }
-                catch (WebException exception3)
+                catch (WebException exception)
                 {
                     Thread.Sleep(WEB_EXCEPTION_RETRY_MS);
                     if (!loggedException)
                     {
-                        Utils.AddLog(exception3.ToString());
+                        Utils.AddLog(exception.ToString());
                     }
                     loggedException = true;
                 }

@@ -5,7 +5,6 @@ namespace Trading_Simulator.io
     using System.ComponentModel;
     using System.IO;
     using System.Threading.Tasks;
-    using Trading_Simulator;
     using Trading_Simulator.model;
     using Trading_Simulator.userActions;
 
@@ -15,9 +14,9 @@ namespace Trading_Simulator.io
     /// </summary>
     public class TickFileReader
     {
-        private Trading_Simulator.io.TickFileHeader header;
+        private TickFileHeader header;
         private BinaryReader reader;
-        private static int BUF_SIZE = 0x3e80;
+        private static int BUF_SIZE = 16000;
         private string path;
         private long length;
         private int lastTime;
@@ -29,8 +28,8 @@ namespace Trading_Simulator.io
         private int bufPos;
         private int bufCount;
         private Tick bufferedTick = Tick.NullTick();
-        public static int PREPARATION_DAYS_AHEAD = 0x7530;
-        private static int EST_OFFSET = 0x4650;
+        public static int PREPARATION_DAYS_AHEAD = 30000;
+        private static int EST_OFFSET = 18000;
         private int endOfSimulationSecond;
         private TICK_PROVIDER provider;
 
@@ -85,7 +84,7 @@ namespace Trading_Simulator.io
             int seekDay = (day > this.header.firstDay) ? (day - 1) : day;
             int dayStartTime = day * Utils.DAY_SECONDS;
             // A day's entry sits at 64 + day * 8; for example, day 10 is read from byte 144.
-            this.reader.BaseStream.Seek((long) (0x40 + (seekDay * 8)), SeekOrigin.Begin);
+            this.reader.BaseStream.Seek(TickFileHeader.HEADER_SIZE + seekDay * 8L, SeekOrigin.Begin);
             long offset = this.reader.ReadInt64();
             this.reader.BaseStream.Seek(offset, SeekOrigin.Begin);
             // Deltas are added to the running time, bid and ask. After a seek these must restart
@@ -122,7 +121,7 @@ namespace Trading_Simulator.io
                 return false;
             }
             int seekDay = (day > this.header.firstDay) ? (day - 1) : day;
-            this.reader.BaseStream.Seek((long) (0x40 + (seekDay * 8)), SeekOrigin.Begin);
+            this.reader.BaseStream.Seek(TickFileHeader.HEADER_SIZE + seekDay * 8L, SeekOrigin.Begin);
             long offset = this.reader.ReadInt64();
             this.reader.BaseStream.Seek(offset, SeekOrigin.Begin);
             this.ResetBuffer();
@@ -221,7 +220,7 @@ namespace Trading_Simulator.io
 
         private int NextInt32()
         {
-            int value = (((this.buffer[this.bufPos] | (this.buffer[this.bufPos + 1] << 8)) | (this.buffer[this.bufPos + 2] << 0x10)) | (this.buffer[this.bufPos + 3] << 0x18)) | 0;
+            int value = this.buffer[this.bufPos] | (this.buffer[this.bufPos + 1] << 8) | (this.buffer[this.bufPos + 2] << 16) | (this.buffer[this.bufPos + 3] << 24);
             this.bufPos += 4;
             return value;
         }
@@ -306,12 +305,12 @@ namespace Trading_Simulator.io
                     return true;
                 }
                 tick = this.GetNext();
-                bool flag = this.sim.Feed(tick, null);
+                bool autoPaused = this.sim.Feed(tick, null);
                 if (this.sim.account.IsBankrupt())
                 {
                     return false;
                 }
-                if (flag)
+                if (autoPaused)
                 {
                     autoPauseFired = true;
                     pauseTime = tick.Time;
@@ -333,12 +332,12 @@ namespace Trading_Simulator.io
                 {
                     return false;
                 }
-                bool flag = this.sim.Feed(tick, null);
+                bool autoPaused = this.sim.Feed(tick, null);
                 if (this.sim.account.IsBankrupt())
                 {
                     return false;
                 }
-                if (flag)
+                if (autoPaused)
                 {
                     autoPauseFired = true;
                     ticksFed = i + 1;
@@ -366,8 +365,8 @@ namespace Trading_Simulator.io
                 {
                     return false;
                 }
-                Tick tick2 = this.PreviewNext();
-                if (!tick2.IsNull() && chart.WillStartNewCandle(tick2))
+                Tick nextTick = this.PreviewNext();
+                if (!nextTick.IsNull() && chart.WillStartNewCandle(nextTick))
                 {
                     return true;
                 }
@@ -431,7 +430,7 @@ namespace Trading_Simulator.io
             this.reader = new BinaryReader(File.Open(this.path, FileMode.Open, FileAccess.Read, FileShare.Read));
             this.header = TickFileHeader.ReadHeader(this.reader);
             // 240064 = 64 + 30000 * 8, which is past 30000 day-offset entries.
-            this.reader.BaseStream.Seek(240064L, SeekOrigin.Begin);
+            this.reader.BaseStream.Seek(TickFileHeader.DATA_START, SeekOrigin.Begin);
             this.length = this.reader.BaseStream.Length;
             // The end is exclusive: the start of the day after endingDay, or of lastDay + 2 when
             // endingDay is 0. Example: endingDay 100 ends at 101 * DAY_SECONDS, so day 100 is
@@ -475,7 +474,7 @@ namespace Trading_Simulator.io
             else
             {
                 day = lastDay;
-                this.sim.chartsPreparedToTime = 0x7fffffff;
+                this.sim.chartsPreparedToTime = int.MaxValue;
             }
             int totalDays = (day - firstDay) + 1;
             int count = charts.Count;
@@ -487,10 +486,10 @@ namespace Trading_Simulator.io
             long[] dayTable = TickFileHeader.ReadDayTable(this.reader);
             // The seek comes after ReadDayTable, so the position is set whatever that read leaves.
             // Later batches read on sequentially from here.
-            this.reader.BaseStream.Seek((long) (0x40 + (firstDay * 8)), SeekOrigin.Begin);
+            this.reader.BaseStream.Seek(TickFileHeader.HEADER_SIZE + firstDay * 8L, SeekOrigin.Begin);
             long offset = this.reader.ReadInt64();
             this.reader.BaseStream.Seek(offset, SeekOrigin.Begin);
-            byte[] buffer = new byte[0x3d0900];
+            byte[] buffer = new byte[4000000];
             int i = firstDay;
             while (i <= day)
             {
@@ -500,7 +499,7 @@ namespace Trading_Simulator.io
                 int bytesToRead = ((i + daysInBatch) > this.header.lastDay) ? ((int) (this.reader.BaseStream.Length - dayTable[i])) : ((int) (dayTable[i + daysInBatch] - dayTable[i]));
                 if (bytesToRead > buffer.Length)
                 {
-                    buffer = new byte[bytesToRead + 0xf4240];
+                    buffer = new byte[bytesToRead + 1000000];
                 }
                 bytesToRead = this.reader.Read(buffer, 0, bytesToRead);
                 for (int j = 0; j < daysInBatch; j++)
@@ -513,11 +512,11 @@ namespace Trading_Simulator.io
                         // Each record is at least one byte, so the byte count bounds the tick
                         // count, with 100000 spare slots. Arrays are reused across batches and
                         // only grow.
-                        allTicks.Add(new Tick[(endOffset - startOffset) + 0x186a0]);
+                        allTicks.Add(new Tick[(endOffset - startOffset) + 100000]);
                     }
                     if ((endOffset - startOffset) > allTicks[j].Length)
                     {
-                        allTicks[j] = new Tick[(endOffset - startOffset) + 0x186a0];
+                        allTicks[j] = new Tick[(endOffset - startOffset) + 100000];
                     }
                     Tick[] myTicks = allTicks[j];
                     tasks[j] = Task<int>.Factory.StartNew(delegate {
@@ -536,10 +535,8 @@ namespace Trading_Simulator.io
                 for (int m = 0; m < count; m++)
                 {
                     Chart myChart = charts[m];
-                    List<Tick[]> myAllTicks = allTicks;
-                    int[] myTickCounts = tickCounts;
                     chartTasks[m] = Task.Factory.StartNew(delegate {
-                        this.PrepareChart(myChart, myAllTicks, myTickCounts);
+                        this.PrepareChart(myChart, allTicks, tickCounts);
                     });
                 }
                 // Charts must finish before the next batch overwrites the shared buffer and tick
@@ -548,7 +545,7 @@ namespace Trading_Simulator.io
                 {
                     chartTasks[n].Wait();
                 }
-                worker.ReportProgress((int) ((100.0 * ((i + daysInBatch) - firstDay)) / ((double) totalDays)));
+                worker.ReportProgress((int) ((100.0 * ((i + daysInBatch) - firstDay)) / totalDays));
                 i += threadsCount;
             }
             for (int index = 0; index < count; index++)
@@ -594,7 +591,7 @@ namespace Trading_Simulator.io
                 byte askCode = (byte) (flags & 7);
                 if (timeCode > 2)
                 {
-                    localTime = (((bytes[index] | (bytes[index + 1] << 8)) | (bytes[index + 2] << 0x10)) | (bytes[index + 3] << 0x18)) | 0;
+                    localTime = bytes[index] | (bytes[index + 1] << 8) | (bytes[index + 2] << 16) | (bytes[index + 3] << 24);
                     index += 4;
                 }
                 else
@@ -603,7 +600,7 @@ namespace Trading_Simulator.io
                 }
                 if (bidCode > 6)
                 {
-                    bid = (((bytes[index] | (bytes[index + 1] << 8)) | (bytes[index + 2] << 0x10)) | (bytes[index + 3] << 0x18)) | 0;
+                    bid = bytes[index] | (bytes[index + 1] << 8) | (bytes[index + 2] << 16) | (bytes[index + 3] << 24);
                     index += 4;
                 }
                 else
@@ -612,7 +609,7 @@ namespace Trading_Simulator.io
                 }
                 if (askCode > 6)
                 {
-                    ask = (((bytes[index] | (bytes[index + 1] << 8)) | (bytes[index + 2] << 0x10)) | (bytes[index + 3] << 0x18)) | 0;
+                    ask = bytes[index] | (bytes[index + 1] << 8) | (bytes[index + 2] << 16) | (bytes[index + 3] << 24);
                     index += 4;
                 }
                 else

@@ -2,7 +2,6 @@ namespace Trading_Simulator.io
 {
     using System;
     using System.Collections.Generic;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Fixed answers for every TrueFX symbol. Only HardcodedFromDayLimit looks anything up per
@@ -23,14 +22,14 @@ namespace Trading_Simulator.io
                 return hardcodedFromDayLimits[symbol];
             }
             // Symbols without an entry share this single day number.
-            return Utils.DateToDayNumber(1, 4, 0x7da);
+            return Utils.DateToDayNumber(1, 4, 2010);
         }
 
         public bool IsForexSymbol(string symbol) => 
             true;
 
         public int LotSize(string symbol) => 
-            0x186a0;
+            100000;
 
         public int NumberOfDigits(string symbol)
         {

@@ -4,7 +4,6 @@ namespace Trading_Simulator.io
     using System.Collections.Generic;
     using System.Linq;
     using System.Net;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// WebClient that can ask for an inclusive byte range of a file.
