@@ -410,8 +410,8 @@ namespace Trading_Simulator.io
 
             // Win rates fall back to 0 when a side has no trades, avoiding division by zero. For
             // example, 3 wins out of 4 long trades gives 75.00%.
-            double percentLongTradeWon = sim.statistics.longTrades > 0 ? (double)sim.statistics.longTradesWon / (double)sim.statistics.longTrades * 100 : 0;
-            double percentShortTradeWon = sim.statistics.shortTrades > 0 ? (double)sim.statistics.shortTradesWon / (double)sim.statistics.shortTrades * 100 : 0;
+            double percentLongTradeWon = sim.statistics.longTrades > 0 ? (double)sim.statistics.longTradesWon / sim.statistics.longTrades * 100 : 0;
+            double percentShortTradeWon = sim.statistics.shortTrades > 0 ? (double)sim.statistics.shortTradesWon / sim.statistics.shortTrades * 100 : 0;
             output.AppendLine("<tr align=right>");
             output.AppendLine("<td colspan=2>" + "<b>Total Trades:</b></td>");
             output.AppendLine("<td colspan=2 class=mspt><b>" + sim.statistics.nClosedTrades.ToString() + "</b></td>");
@@ -423,8 +423,8 @@ namespace Trading_Simulator.io
 
             // The guard checks profitTrades, not nClosedTrades. If profitTrades is positive and
             // nClosedTrades is also positive, 2 out of 8 gives 25.00%.
-            double percentProfitTrades = sim.statistics.profitTrades > 0 ? (double)sim.statistics.profitTrades / (double)sim.statistics.nClosedTrades * 100 : 0;
-            double percentLossTrades = sim.statistics.lossTrades > 0 ? (double)sim.statistics.lossTrades / (double)sim.statistics.nClosedTrades * 100 : 0;
+            double percentProfitTrades = sim.statistics.profitTrades > 0 ? (double)sim.statistics.profitTrades / sim.statistics.nClosedTrades * 100 : 0;
+            double percentLossTrades = sim.statistics.lossTrades > 0 ? (double)sim.statistics.lossTrades / sim.statistics.nClosedTrades * 100 : 0;
             output.AppendLine("<tr align=right>");
             output.AppendLine("<td colspan=8><b>Profit Trades(% of total):</b></td>");
             output.AppendLine("<td class=mspt><b>" + sim.statistics.profitTrades.ToString() + "(" + MoneyToStr(percentProfitTrades) + "%)</b></td>");
