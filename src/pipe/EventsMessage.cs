@@ -8,7 +8,7 @@ namespace Trading_Simulator.pipe
         public EventsMessage(List<EconomicEvent> events) :
           base(RequiredBufferSize(events))
         {
-            Add(6);
+            Add((int)OP.EVENTS);
             Add(events.Count);
 
             foreach (EconomicEvent evt in events)

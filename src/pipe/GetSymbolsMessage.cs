@@ -7,7 +7,7 @@ namespace Trading_Simulator.pipe
         /// </summary>
         public GetSymbolsMessage() : base(4 * 4)
         {
-            Add(11);
+            Add((int)OP.GET_SYMBOLS);
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Trading_Simulator.pipe
         public LoadMessage(List<int> chartIds) : 
           base(RequiredBufferSize(chartIds))
         {
-            Add(10);
+            Add((int)OP.LOAD);
             Add(chartIds.Count);
             foreach (int cid in chartIds) Add(cid);
         }

@@ -7,7 +7,7 @@ namespace Trading_Simulator.pipe
         /// </summary>
         public PingMessage() : base(4 * 4)
         {
-            Add(7);
+            Add((int)OP.PING);
         }
     }
 }

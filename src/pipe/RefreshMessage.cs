@@ -1,5 +1,4 @@
 using Trading_Simulator.model;
-using System.Windows.Forms;
 
 namespace Trading_Simulator.pipe
 {
