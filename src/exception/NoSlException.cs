@@ -1,7 +1,6 @@
 namespace Trading_Simulator.exception
 {
     using System;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Message states the rule that risk-based sizing needs a non-zero stop loss.

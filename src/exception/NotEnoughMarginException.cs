@@ -1,7 +1,6 @@
 namespace Trading_Simulator.exception
 {
     using System;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Carries a fixed message about free margin; it takes no details.

@@ -1,7 +1,6 @@
 namespace Trading_Simulator.exception
 {
     using System;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Message states that the computed trade size would round to zero lots.

@@ -1,7 +1,6 @@
 namespace Trading_Simulator.exception
 {
     using System;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Has no custom message, only the parameterless default constructor.
