@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 
 using Trading_Simulator.model;
 

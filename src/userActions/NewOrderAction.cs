@@ -1,5 +1,4 @@
 using Trading_Simulator.model;
-using Trading_Simulator.userActions;
 using System;
 
 namespace Trading_Simulator.userActions

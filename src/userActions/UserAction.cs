@@ -1,4 +1,5 @@
 using System;
+using Trading_Simulator.model;
 
 namespace Trading_Simulator.userActions
 {
@@ -17,9 +18,9 @@ namespace Trading_Simulator.userActions
         public int ticket;
         public int tickInSecond;
 
-        public abstract void Execute(Trading_Simulator.model.Simulation sim);
+        public abstract void Execute(Simulation sim);
 
-        public UserAction(Trading_Simulator.model.Tick tick, int ticket)
+        public UserAction(Tick tick, int ticket)
         {
             this.time = tick.Time;
             this.ticket = ticket;
