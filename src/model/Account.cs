@@ -25,7 +25,7 @@ namespace Trading_Simulator.model
         [NonSerialized]
         private double sellAvgPrice;
         [NonSerialized]
-        private double priceAsDouble1;
+        private double pointSize;
         [NonSerialized]
         private Simulation sim;
         
@@ -64,7 +64,7 @@ namespace Trading_Simulator.model
         /// </summary>
         public void Preset()
         {
-            priceAsDouble1 = Utils.PriceAsDouble(1);
+            pointSize = Utils.PriceAsDouble(1);
             sim = Simulation.Instance;
             MarketOrdersNumberHasChanged();
         }
@@ -82,7 +82,7 @@ namespace Trading_Simulator.model
         {
             if (bidPrice <= 0) return 0.0;
             double baseTick = sim.settings.useBaseCurrency ? 1.0/Utils.PriceAsDouble(bidPrice) : 1.0;
-            return sim.settings.lotSize * priceAsDouble1 * baseTick;
+            return sim.settings.lotSize * pointSize * baseTick;
         }
         
         /// <summary>

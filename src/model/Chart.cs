@@ -539,9 +539,7 @@ namespace Trading_Simulator.model {
             lastWritten = candleNumber;
 
             
-            long currentPosition;
-            currentPosition = chtWriter.BaseStream.Position;
-            return currentPosition;
+            return chtWriter.BaseStream.Position;
         }
 
         /// <summary>
@@ -557,12 +555,12 @@ namespace Trading_Simulator.model {
             if (offset > 0) {
                 using (var br = new BinaryReader(File.Open(chtFullPath, FileMode.Open, FileAccess.Read))) {
                     int count;
-                    int mostFilesCount = candlesSavedPerDay - 1; // -1 as the last candle is from the next day
-                    if (offset - (mostFilesCount * CANDLE_SIZE) < 0) {
+                    int maxCandlesToRead = candlesSavedPerDay - 1; // -1 as the last candle is from the next day
+                    if (offset - (maxCandlesToRead * CANDLE_SIZE) < 0) {
                         count = (int)offset;
                         offset = 0;
                     } else {
-                        count = mostFilesCount * CANDLE_SIZE;
+                        count = maxCandlesToRead * CANDLE_SIZE;
                         offset -= count;
                     }
                     br.BaseStream.Seek(offset, SeekOrigin.Begin);
@@ -654,7 +652,6 @@ namespace Trading_Simulator.model {
     // chart of weeks
     [Serializable]
     public class WeeklyChart : Chart {
-        private const int DAY_SECONDS = 86400;
         private const int WEEK_MINUTES = 10080; // 7 * 1440
         private const int WEEK_SECONDS = 604800;
         private const int EPOCH_SHIFT = 345600;

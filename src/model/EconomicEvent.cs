@@ -69,8 +69,8 @@ namespace Trading_Simulator.model
         
         public override string ToString()
         {
-		String time2 = Utils.FromUnixTime(time).ToShortDateString() + "  " + Utils.FromUnixTime(time).ToShortTimeString();
-         return time2 + " " + currency + " " + impact.ToString() + " " + name + "  Act: " + actual + "  For: " + forecast + "  Prev: " + previous;
+		String timeStr = Utils.FromUnixTime(time).ToShortDateString() + "  " + Utils.FromUnixTime(time).ToShortTimeString();
+         return timeStr + " " + currency + " " + impact.ToString() + " " + name + "  Act: " + actual + "  For: " + forecast + "  Prev: " + previous;
         }
     }
 }
