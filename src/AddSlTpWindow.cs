@@ -109,8 +109,8 @@ namespace Trading_Simulator {
                 // shown and the window stays open.
                 Close();
 
-            } catch(Exception be) {
-                MessageBox.Show(be.Message);
+            } catch(Exception ex) {
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -221,7 +221,7 @@ namespace Trading_Simulator {
         /** Returns a money value in the account's currency of how much <points> points at order's lot size would be. */
         double PointDistanceMoneyValue(int points) {
             // lots 100, PointValue 1, 30 points: 100 * 0.01 * 1 * 30 = 30.00.
-            return Math.Round(order.lots * 0.01 * sim.account.PointValue() * (double)points, 2);
+            return Math.Round(order.lots * 0.01 * sim.account.PointValue() * points, 2);
         }
 
         /** Returns distance from order's open price to given line in points. */

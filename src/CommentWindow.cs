@@ -60,9 +60,9 @@ namespace Trading_Simulator
 			if (order != null) {
 				order.comment = comm;
 
-				Simulation it = Simulation.Instance;
-				UserAction act = new ChangeCommentAction(it.LastTick, order.ticket, order.comment);
-				it.AddUserAction(act);
+				Simulation sim = Simulation.Instance;
+				UserAction act = new ChangeCommentAction(sim.LastTick, order.ticket, order.comment);
+				sim.AddUserAction(act);
 			} else {
 				this.comment = comm;
 			}

@@ -133,8 +133,8 @@ namespace Trading_Simulator
                 // gives distances -50 and 100, so reward 2.00 and risk 0.50.
                 if (order.takeProfit > 0 && order.stopLoss > 0 && Dist(refTP, refOrderPrice) > 0 && Dist(refSL, refOrderPrice) < 0)
                 {
-                    rewardLbl.Text = ((double)Dist(refTP, refOrderPrice) / (double)-Dist(refSL, refOrderPrice)).ToString("N2", Simulation.Instance.globalSettings.cultureInfo);
-                    riskLbl.Text = ((double)-Dist(refSL, refOrderPrice) / (double)Dist(refTP, refOrderPrice)).ToString("N2", Simulation.Instance.globalSettings.cultureInfo);
+                    rewardLbl.Text = ((double)Dist(refTP, refOrderPrice) / -Dist(refSL, refOrderPrice)).ToString("N2", Simulation.Instance.globalSettings.cultureInfo);
+                    riskLbl.Text = ((double)-Dist(refSL, refOrderPrice) / Dist(refTP, refOrderPrice)).ToString("N2", Simulation.Instance.globalSettings.cultureInfo);
                 }
                 else
                 {

@@ -1,7 +1,5 @@
 namespace Trading_Simulator
 {
-    using System.Runtime.CompilerServices;
-
     /// <summary>
     /// The two risk modes match the risk-based sizing in NoSlException and RiskException.
     /// </summary>

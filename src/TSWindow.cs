@@ -51,23 +51,23 @@ namespace Trading_Simulator {
         }
 
         private void acceptBtn_Click(object sender, EventArgs e) {
-            int sta = (int)startBox.Value;
-            int sto = (int)stopBox.Value;
+            int newStart = (int)startBox.Value;
+            int newStop = (int)stopBox.Value;
 
-            if (sto < 1) {
+            if (newStop < 1) {
                 MessageBox.Show("Invalid stop distance.");
                 return;
             }
 
-            start = sta;
-            stop = sto;
+            start = newStart;
+            stop = newStop;
 
             if (order != null) {
-                order.trailingStart = sta;
-                order.trailingStop = sto;
+                order.trailingStart = newStart;
+                order.trailingStop = newStop;
 
                 Simulation sim = Simulation.Instance;
-                UserAction ua = new ModTrailingStopAction(sim.LastTick, order.ticket, sto, sta);
+                UserAction ua = new ModTrailingStopAction(sim.LastTick, order.ticket, newStop, newStart);
                 sim.AddUserAction(ua);
             }
 

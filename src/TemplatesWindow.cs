@@ -19,7 +19,7 @@ namespace Trading_Simulator
         /// SelectedIndex. For example, lots are 0.01 lots, 1 % risk and 100 $ risk; SL and TP are
         /// pips and price.
         /// </summary>
-        decimal[] lastLotsValues = { (decimal)0.01, 1.0m, 100.0m };
+        decimal[] lastLotsValues = { 0.01m, 1.0m, 100.0m };
         decimal[] lastSlValues = { 0, 0 };
         decimal[] lastTpValues = { 0, 0 };
         decimal[] lastPendingVal = { 20, 0 };
@@ -52,7 +52,7 @@ namespace Trading_Simulator
 
         private void ResetLastValArrays()
         {
-            lastLotsValues = new decimal[] { (decimal)0.01, 1.0m, 100.0m };
+            lastLotsValues = new decimal[] { 0.01m, 1.0m, 100.0m };
             lastSlValues = new decimal[] { 0, 0 };
             lastTpValues = new decimal[] { 0, 0 };
             lastPendingVal = new decimal[] { 20, 0 };
@@ -235,7 +235,7 @@ namespace Trading_Simulator
             string name = nameBox.Text.Trim();
             string comment = commentBoxNew.Text.Trim();
 
-            string err_msg = "";
+            string errorMessage = "";
 
             if (name.Length == 0)
             {
@@ -251,9 +251,9 @@ namespace Trading_Simulator
                 return;
             }
 
-            if (!Order.IsCommentAccepted(comment, ref err_msg))
+            if (!Order.IsCommentAccepted(comment, ref errorMessage))
             {
-                MessageBox.Show(err_msg);
+                MessageBox.Show(errorMessage);
                 return;
             }
 
@@ -269,12 +269,12 @@ namespace Trading_Simulator
                 return;
             }
 
-            int ts_start = (int)tsStartBoxNew.Value;
-            int ts_stop = (int)tsStopBoxNew.Value;
+            int tsStart = (int)tsStartBoxNew.Value;
+            int tsStop = (int)tsStopBoxNew.Value;
 
             // A start of 0 leaves trailing off; any other start needs a stop distance above 0. For
             // example, start 15 with stop 0 is rejected.
-            if (ts_stop <= 0 && ts_start != 0)
+            if (tsStop <= 0 && tsStart != 0)
             {
                 MessageBox.Show("Invalid Trailing Stop settings.", "Save template");
                 return;

@@ -82,8 +82,8 @@ namespace Trading_Simulator
                     break;
                 case TRADE_SIZE_MODE.PERCENT_RISK:
                     // For example, a balance of 10000 at 2 % gives 200.00 risked.
-                    double riskedMoney2 = Math.Round(sim.account.balance * (double)sizeValue * 0.01, 2);
-                    orderLbl.Text = "Max. Risk: " + Utils.MoneyToStr((double)sizeValue) + "% (" + Utils.MoneyToStr(riskedMoney2) + " " + sim.settings.accountCurrency + ")";
+                    double riskedMoney = Math.Round(sim.account.balance * (double)sizeValue * 0.01, 2);
+                    orderLbl.Text = "Max. Risk: " + Utils.MoneyToStr((double)sizeValue) + "% (" + Utils.MoneyToStr(riskedMoney) + " " + sim.settings.accountCurrency + ")";
                     break;
                 case TRADE_SIZE_MODE.MONEY_RISK:
                     orderLbl.Text = "Max. Risk: " + Utils.MoneyToStr((double)sizeValue) + " " + sim.settings.accountCurrency;
@@ -404,8 +404,7 @@ namespace Trading_Simulator
                     double riskedMoney = Math.Round(sim.account.balance * (double)sizeValue * 0.01, 2);
                     return sim.account.CalcLotsForRiskedMoney(Math.Abs(slPrice - basePrice), riskedMoney);
                 case TRADE_SIZE_MODE.MONEY_RISK:
-                    double mm = (double)sizeValue;
-                    return sim.account.CalcLotsForRiskedMoney(Math.Abs(slPrice - basePrice), mm); // basePrice - orderPrice, market price - marketPrice
+                    return sim.account.CalcLotsForRiskedMoney(Math.Abs(slPrice - basePrice), (double)sizeValue); // basePrice - orderPrice, market price - marketPrice
                 // An unknown mode yields 0, which UpdateLabels reports as an error.
                 default: return 0;
             }
