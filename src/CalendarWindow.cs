@@ -266,13 +266,13 @@ namespace Trading_Simulator
             // Past events are gathered walking backward from just before currentPosition and then
             // reversed, so the grid reads in time order. Events rejected by the filters do not
             // count toward either limit.
-            int idx1 = currentPosition - 1;
-            int idx2 = currentPosition;
+            int pastIdx = currentPosition - 1;
+            int futureIdx = currentPosition;
             pastCount = 0;
             futureCount = 0;
-            for (; idx1 >= 0 && pastCount < pastEventsBox.Value; idx1--)
+            for (; pastIdx >= 0 && pastCount < pastEventsBox.Value; pastIdx--)
             {
-                EconomicEvent ev = events[idx1];
+                EconomicEvent ev = events[pastIdx];
                 if (!AcceptedByFilters(ev))
                 {
                     continue;
@@ -288,9 +288,9 @@ namespace Trading_Simulator
             }
             displayedEvents.Reverse();
 
-            for (; idx2 < events.Count && futureCount < futureEventsBox.Value; idx2++)
+            for (; futureIdx < events.Count && futureCount < futureEventsBox.Value; futureIdx++)
             {
-                EconomicEvent ev = events[idx2];
+                EconomicEvent ev = events[futureIdx];
 
                 if (!AcceptedByFilters(ev))
                 {

@@ -249,9 +249,9 @@ namespace Trading_Simulator
                                 // A success on any try stops further tries for that chart. Only
                                 // the third try is flagged as the last.
                                 bool isLastAttempt = attempts == 2;
-                                OpenChartWindow win2 = new OpenChartWindow(sim.FindChart(sim.settings.savedChartIds[i]), sim.globalSettings.rootMt4Hwnd, isLastAttempt);
-                                win2.ShowDialog(this);
-                                if (win2.Success) break;
+                                OpenChartWindow openChartWin = new OpenChartWindow(sim.FindChart(sim.settings.savedChartIds[i]), sim.globalSettings.rootMt4Hwnd, isLastAttempt);
+                                openChartWin.ShowDialog(this);
+                                if (openChartWin.Success) break;
                             }     
                         }
                     }
@@ -568,8 +568,7 @@ namespace Trading_Simulator
                     // The rate is in ticks per second and dif is in ms. For example, at rate 29
                     // and dif 10 each pass adds 0.29. After four passes the total is 1.16, so one
                     // tick is fed and 0.16 carries over.
-                    double tmp = 0.001 * dif * ticksPerIteration;
-                    ticksAccumulated += tmp;
+                    ticksAccumulated += 0.001 * dif * ticksPerIteration;
 
                     if (ticksAccumulated >= 1)
                     {
@@ -1355,23 +1354,23 @@ namespace Trading_Simulator
         /// </summary>
         void AddBEandTSandCommentToNewOrder(Order order)
         {            
-            int ts_start = ParseTsStart();
-            int ts_stop = ParseTsStop();
-            order.trailingStart = ts_start;
-            order.trailingStop = ts_stop;
-            UserAction action = new ModTrailingStopAction(sim.LastTick, order.ticket, ts_stop, ts_start);
+            int tsStart = ParseTsStart();
+            int tsStop = ParseTsStop();
+            order.trailingStart = tsStart;
+            order.trailingStop = tsStop;
+            UserAction action = new ModTrailingStopAction(sim.LastTick, order.ticket, tsStop, tsStart);
             sim.AddUserAction(action);
 
             int at = ParseBeAt();
             int to = ParseBeTo();
             order.breakEvenAt = at;
             order.breakEvenMoveTo = to;
-            UserAction action2 = new ModAutoBEAction(sim.LastTick, order.ticket, at, to);
-            sim.AddUserAction(action2);
+            UserAction beAction = new ModAutoBEAction(sim.LastTick, order.ticket, at, to);
+            sim.AddUserAction(beAction);
 
             order.comment = ParseComment();
-            UserAction action3 = new ChangeCommentAction(sim.LastTick, order.ticket, order.comment);
-            sim.AddUserAction(action3);
+            UserAction commentAction = new ChangeCommentAction(sim.LastTick, order.ticket, order.comment);
+            sim.AddUserAction(commentAction);
         }
 
         /// <summary>
@@ -1982,7 +1981,7 @@ namespace Trading_Simulator
 
             TickFileReader reader = null;            
             // Candles up to this day were already built, so phase 1 starts after it.
-            int previouslyPrepearedDay = sim.chartsPreparedToTime / Utils.DAY_SECONDS;
+            int previouslyPreparedDay = sim.chartsPreparedToTime / Utils.DAY_SECONDS;
             
             try {
                 foreach (Chart chart in sim.charts)
@@ -1994,7 +1993,7 @@ namespace Trading_Simulator
                 reader.Open();
 
                 //1st phase: prepare candles on multiple timeframes at once (excluding existing history)                
-                reader.PreparationFeed(sim.charts, previouslyPrepearedDay, false, worker);
+                reader.PreparationFeed(sim.charts, previouslyPreparedDay, false, worker);
 
                 //2nd phase: rewind charts back to last tick day, update their states and write them to file
                 foreach (Chart chart in sim.charts)

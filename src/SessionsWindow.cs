@@ -50,8 +50,8 @@ namespace Trading_Simulator
         private Font boldUnderlineFont = new Font(FontFamily.GenericSansSerif, 8.5f, FontStyle.Bold | FontStyle.Underline);
         private Brush solidBlackBrush = new SolidBrush(Color.Black);
         private Brush solidGreenBrush = new SolidBrush(Color.Green);
-        private StringFormat sf1 = new StringFormat();
-        private StringFormat sf2 = new StringFormat();
+        private StringFormat nameFormat = new StringFormat();
+        private StringFormat labelFormat = new StringFormat();
         private float scaleFactorX = 1;
         private float scaleFactorY = 1;
         private Color markerColor = Color.DarkRed;
@@ -69,8 +69,8 @@ namespace Trading_Simulator
             InitializeComponent();
             mainWindow = main;
             Utils.DoubleBuffered(drawingPanel, true);
-            sf1.Alignment = StringAlignment.Far; sf1.LineAlignment = StringAlignment.Center;
-            sf2.Alignment = StringAlignment.Center; sf2.LineAlignment = StringAlignment.Near;
+            nameFormat.Alignment = StringAlignment.Far; nameFormat.LineAlignment = StringAlignment.Center;
+            labelFormat.Alignment = StringAlignment.Center; labelFormat.LineAlignment = StringAlignment.Near;
         }
 
         private void SessionsWindow_Load(object sender, EventArgs e)
@@ -111,14 +111,14 @@ namespace Trading_Simulator
             }
             g.Clear(drawingPanel.BackColor);
 
-            float fx = Utils.TimeShiftInHours(currentTime);
+            float zoneShiftHours = Utils.TimeShiftInHours(currentTime);
             // Each session checks daylight saving in its own zone, so each one switches hours on
             // its own date.
             for (int n = 0; n < nSessions; n++)
                 if (timeZoneInfos[n].IsDaylightSavingTime(Utils.FromUnixTime(currentTime)))
-                    DrawSession(g, n, sessionColors[n], sessionHoursDstGmt[n, 0] + fx, sessionHoursDstGmt[n, 1] + fx, sessionNames[n]);
+                    DrawSession(g, n, sessionColors[n], sessionHoursDstGmt[n, 0] + zoneShiftHours, sessionHoursDstGmt[n, 1] + zoneShiftHours, sessionNames[n]);
                 else
-                    DrawSession(g, n, sessionColors[n], sessionHoursGmt[n, 0] + fx, sessionHoursGmt[n, 1] + fx, sessionNames[n]);
+                    DrawSession(g, n, sessionColors[n], sessionHoursGmt[n, 0] + zoneShiftHours, sessionHoursGmt[n, 1] + zoneShiftHours, sessionNames[n]);
 
             g.DrawRectangle(boldBlackPen, ScaleX(boxX), ScaleY(boxY), ScaleX(nHours * dx), ScaleY(nSessions * dy));
             // vertical lines
@@ -130,7 +130,7 @@ namespace Trading_Simulator
             // hours
             for (int i = 0; i <= nHours; i++)
             {
-                g.DrawString(i.ToString(), font, solidBlackBrush, ScaleX(boxX + i * dx), ScaleY(boxY + nSessions * dy + 2), sf2);
+                g.DrawString(i.ToString(), font, solidBlackBrush, ScaleX(boxX + i * dx), ScaleY(boxY + nSessions * dy + 2), labelFormat);
             }
             // A time of zero is treated as having no tick yet, and then no marker is drawn.
             if (currentTime > 0)
@@ -143,7 +143,7 @@ namespace Trading_Simulator
                 using (Pen markerPen = new Pen(markerColor, 2.0f))
                     g.DrawLine(markerPen, ScaleX(boxX + dx * currentTimeF), ScaleY(25), ScaleX(boxX + dx * currentTimeF), ScaleY(25 + nSessions * 24 + 30));
                 using (Brush markerBrush = new SolidBrush(markerColor))
-                    g.DrawString(textTime, font, markerBrush, ScaleX(boxX + dx * currentTimeF), ScaleY(10), sf2);
+                    g.DrawString(textTime, font, markerBrush, ScaleX(boxX + dx * currentTimeF), ScaleY(10), labelFormat);
             }
         }
         private void DrawSession(Graphics g, int yPos, Color col, float fromHour, float toHour, string name)
@@ -167,7 +167,7 @@ namespace Trading_Simulator
                 g.FillRectangle(brush, ScaleX(boxX + dx * fromHour), ScaleY(boxY + yPos * 24), ScaleX(dx * (24 - fromHour)), ScaleY(24));
                 if (mod < toHour * 3600 || mod >= fromHour * 3600) isInProgress = true;
             }
-            g.DrawString(name, isInProgress ? boldUnderlineFont : font, isInProgress ? solidGreenBrush : solidBlackBrush, new Rectangle(ScaleX(textX), ScaleY(boxY + yPos * 24), ScaleX(textBoxWidth), ScaleY(24)), sf1);
+            g.DrawString(name, isInProgress ? boldUnderlineFont : font, isInProgress ? solidGreenBrush : solidBlackBrush, new Rectangle(ScaleX(textX), ScaleY(boxY + yPos * 24), ScaleX(textBoxWidth), ScaleY(24)), nameFormat);
             brush.Dispose();
         }
 

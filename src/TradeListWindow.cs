@@ -1377,7 +1377,7 @@ namespace Trading_Simulator
         {
             bool before = this.Visible; // to TRUE
             FormWindowState beforeState = this.WindowState; // to Normal
-            TabPage before2 = this.tabControl.SelectedTab; // to graph tab
+            TabPage beforeTab = this.tabControl.SelectedTab; // to graph tab
             int oldW = this.Width;
             int oldH = this.Height;
             try
@@ -1403,7 +1403,7 @@ namespace Trading_Simulator
             {
                 this.Visible = before;
                 this.WindowState = beforeState;
-                this.tabControl.SelectedTab = before2;
+                this.tabControl.SelectedTab = beforeTab;
                 this.Width = oldW;
                 this.Height = oldH;
                 this.Invalidate();
