@@ -113,7 +113,7 @@ namespace Trading_Simulator.model
 
             // ticks is 0 if no real tick has been counted yet, which makes this a division by
             // zero.
-            avgSpread = Utils.FastRound((double)sumSpread / (double)ticks);
+            avgSpread = Utils.FastRound((double)sumSpread / ticks);
 
             // drawdown stats
             if (account.balance > maxBalance)
