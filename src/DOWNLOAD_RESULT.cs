@@ -1,7 +1,5 @@
 namespace Trading_Simulator
 {
-    using System.Runtime.CompilerServices;
-
     /// <summary>
     /// OK is the default value, being the first member at zero.
     /// </summary>

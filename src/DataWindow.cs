@@ -787,7 +787,7 @@ namespace Trading_Simulator
         private void deselectBtn_Click(object sender, EventArgs e)
         {
             // If anything is selected, deselect all; otherwise select all.
-            bool newValue = SelectedRows().Count > 0 ? false : true;
+            bool newValue = SelectedRows().Count == 0;
             for (int i = 0; i < selection.Length; i++)
                 selection[i] = newValue;
 

@@ -24,7 +24,7 @@ namespace Trading_Simulator
 		private NewSimulationWindow newSimWin;
 		private MainWindow mainWin;
 		private DataWindow dataWin;
-		public static Trading_Simulator.pipe.MT4Server server;
+		public static MT4Server server;
 		private System.Windows.Forms.OpenFileDialog loadSimDialog;
 		private Timer timer;
 		private Label updateLbl1;

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.IO.Compression;
 using System.Windows.Forms;
+using Trading_Simulator.io;
 using Trading_Simulator.model;
 
 namespace Trading_Simulator
@@ -18,7 +19,7 @@ namespace Trading_Simulator
 
         private bool isLoaded;
         private SimulationSettings settings;
-        private Trading_Simulator.io.TickFileBuilder builder;
+        private TickFileBuilder builder;
         private List<Tick> ticksBuffer = new List<Tick>();
 
         private bool workCompleted;
@@ -30,7 +31,7 @@ namespace Trading_Simulator
 
             this.isLoaded = loaded;
             this.settings = Simulation.Instance.settings;
-            this.builder = new Trading_Simulator.io.TickFileBuilder(settings.tickDataFile, settings.digits, false);
+            this.builder = new TickFileBuilder(settings.tickDataFile, settings.digits, false);
         }
 
         /// <summary>
@@ -299,14 +300,14 @@ namespace Trading_Simulator
         {
             if (ticksBuffer.Count > 0)
             {
-                int currimeTs = time / Utils.DAY_SECONDS;
-                int queueCtmTs = ticksBuffer[0].Time / Utils.DAY_SECONDS;
-                if (queueCtmTs < currimeTs) {
+                int currentDay = time / Utils.DAY_SECONDS;
+                int queuedDay = ticksBuffer[0].Time / Utils.DAY_SECONDS;
+                if (queuedDay < currentDay) {
                     builder.AddDay(ticksBuffer);
                     ticksBuffer.Clear();
                 }
                 // Add maybe some empty days if string of bars is gapped.
-                for (int i = queueCtmTs + 1; i < currimeTs; i++) {
+                for (int i = queuedDay + 1; i < currentDay; i++) {
                     builder.AddEmptyDay(i);
                 }
             }
