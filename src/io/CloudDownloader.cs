@@ -21,7 +21,7 @@ namespace Trading_Simulator.io {
         private static readonly string SCRIPT_URL = "https://downloads.example/get-signed-url.php";
         public  static readonly string FF_FILENAME = "simulator_ff_events.bin";
 
-        private const long FIRST_PART_LAST_BYTE = 240063;
+        private const long FIRST_PART_LAST_BYTE = TickFileHeader.DATA_START - 1;
         private const int DAYS_PER_DOWNLOAD = 20;
 
         public CloudDownloader() {

@@ -429,7 +429,7 @@ namespace Trading_Simulator.io
         {
             this.reader = new BinaryReader(File.Open(this.path, FileMode.Open, FileAccess.Read, FileShare.Read));
             this.header = TickFileHeader.ReadHeader(this.reader);
-            // 240064 = 64 + 30000 * 8, which is past 30000 day-offset entries.
+            // Tick records start after the header and its 30000 day-offset entries.
             this.reader.BaseStream.Seek(TickFileHeader.DATA_START, SeekOrigin.Begin);
             this.length = this.reader.BaseStream.Length;
             // The end is exclusive: the start of the day after endingDay, or of lastDay + 2 when
